@@ -1,0 +1,16 @@
+namespace SupportLibrary
+{
+    public enum SwitchControlMethod
+    {
+        OnUse,
+        OnTouch,
+        OnPointer,
+        OnInternalAction
+    }
+
+    public enum SwitchCycleBehaviour
+    {
+        Cycle,
+        PingPong
+    }
+}

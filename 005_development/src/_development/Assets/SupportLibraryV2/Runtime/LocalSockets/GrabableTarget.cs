@@ -1,0 +1,12 @@
+using UnityEngine;
+using SupportLibrary.LocalSockets;
+
+
+namespace LocalSockets
+{
+    public class GrabTargetOverride : MonoBehaviour
+    {
+        public bool IsGrabbed { get; set; }
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace LocalSockets
+{
+    public class GrabTargetOverride : MonoBehaviour
+    {
+        public bool IsGrabbed { get; set; }
+    }
+}

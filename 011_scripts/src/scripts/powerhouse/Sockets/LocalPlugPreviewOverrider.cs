@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace LocalSockets
+{
+    [RequireComponent(typeof(SupportLibrary.LocalSockets.LocalPlug))]
+    public class LocalPlugPreviewOverrider : MonoBehaviour
+    {
+        [field: SerializeField] public List<String> SocketKeys { get; set; } = new List<string>();
+        [field: SerializeField] public List<GameObject> PreviewGameObjects { get; set; } = new List<GameObject>();
+
+        public GameObject GetOverrideByKey(string key)
+        {
+            int testIndex = SocketKeys.IndexOf(key);
+            if (testIndex != -1)
+            {
+                return PreviewGameObjects[testIndex];
+            }
+
+            Debug.LogWarning("Cant find local socket preview override for " + key + " in " + gameObject.name);
+            return null;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Varwin.Types.PropSingleBedYellow_1b55822b4278419ba047e84fe1aed360
+{
+    public class PropSingleBedYellowWrapper : Varwin.Wrapper
+    {
+        public PropSingleBedYellowWrapper(UnityEngine.GameObject gameObject) : 
+                base(gameObject)
+        {
+            this.VarwinObjectDescriptor = gameObject.GetComponent<Varwin.Public.VarwinObjectDescriptor>();
+            this.VarwinObject_0 = VarwinObjectDescriptor.GetComponentInChildren<Varwin.Public.VarwinObject>(true);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Varwin.Public;
+using UnityEngine;
+
+namespace Varwin.Types.PropCouch06_6299752d797c4dba8f7b4655ab4c5873
+{
+    /// <summary>
+    /// Диван
+    /// </summary>
+    public class PropCouch06Wrapper : global::Varwin.Wrapper
+    {
+        public PropCouch06Wrapper(GameObject gameObject) : base(gameObject)
+        {
+            VarwinObjectDescriptor = gameObject.GetComponent<global::Varwin.Public.VarwinObjectDescriptor>();
+            VarwinObject_ee768736 = VarwinObjectDescriptor.GetComponentInChildren<global::Varwin.Public.VarwinObject>(true);
+        }
+    }
+}

@@ -1,0 +1,84 @@
+using System.Collections;
+
+using Varwin;
+using Varwin.Core.Behaviours.ConstructorLib;
+using Varwin.Models.Data;
+using Varwin.PUBLIC;
+using Varwin.Public;
+using UnityEngine.AI;
+using Varwin.Core.Behaviours;
+using UnityEngine;
+using Varwin.UI;
+
+namespace Varwin
+{
+    public partial class LogicOfScene122 : SceneLogic
+    {
+        private IEnumerator OnObjectGrabbedHandler1(object hand, Wrapper sender)
+        {
+            var blocklyLogger__0 = BlocklyLogger.EnterScope("uWl1Qw|10-2DjW9xw5f5");
+            blocklyLogger__0.Log("BYC3P)S6~$BktMw-;qL*");
+            Collection.Get(1720).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.PhysicsBehaviour>().GravitySetter =
+                Varwin.Core.Behaviours.ConstructorLib.PhysicsBehaviour.Gravity.Enabled;
+            blocklyLogger__0.Log("l(~/by=Xa?{/n,Gqy4X(");
+            Collection
+                .Get(1720)
+                .GetBehaviour<
+                    Varwin.Core.Behaviours.ConstructorLib.PhysicsBehaviour
+                >()
+                .KinematicSetter = Varwin.Core.Behaviours.ConstructorLib.PhysicsBehaviour.Kinematic.Disabled;
+            BlocklyLogger.ExitScope(blocklyLogger__0);
+            yield break;
+        }
+
+        protected override IEnumerator PrepareScene()
+        {
+            yield return null;
+        }
+
+        protected override void OnPlatformModeChangedToVr() { }
+
+        protected override void OnPlatformModeChangedToDesktop() { }
+
+        protected override void Setup()
+        {
+            Zvuki_labirinta.ValueChanged += OnValueChanged__Zvuki_labirinta;
+            Tsitati.ValueChanged += OnValueChanged__Tsitati;
+            Spisok_vikhodov.ValueChanged += OnValueChanged__Spisok_vikhodov;
+            obekti_v_labirinte.ValueChanged += OnValueChanged__obekti_v_labirinte;
+            kartinki_refleksiya.ValueChanged += OnValueChanged__kartinki_refleksiya;
+            zoni_zvukov_labirinta.ValueChanged += OnValueChanged__zoni_zvukov_labirinta;
+            START.ValueChanged += OnValueChanged__START;
+            Tekst_s_tsitatami.ValueChanged += OnValueChanged__Tekst_s_tsitatami;
+            nomer_tsitati.ValueChanged += OnValueChanged__nomer_tsitati;
+            Spisok_vikhodov_KARTA.ValueChanged += OnValueChanged__Spisok_vikhodov_KARTA;
+            noti.ValueChanged += OnValueChanged__noti;
+            sluchainaya_tsitata.ValueChanged += OnValueChanged__sluchainaya_tsitata;
+            schyotchik_dlya_poiska_tsitati.ValueChanged +=
+                OnValueChanged__schyotchik_dlya_poiska_tsitati;
+            Tochka_vikhoda_KARTA.ValueChanged += OnValueChanged__Tochka_vikhoda_KARTA;
+            Taimer.ValueChanged += OnValueChanged__Taimer;
+            vibor_vikhoda.ValueChanged += OnValueChanged__vibor_vikhoda;
+            Kopiya_tsitat.ValueChanged += OnValueChanged__Kopiya_tsitat;
+            Dostizheniya_s_tsitatami.ValueChanged += OnValueChanged__Dostizheniya_s_tsitatami;
+            naidennii_tekst.ValueChanged += OnValueChanged__naidennii_tekst;
+            Tochka_vikhoda.ValueChanged += OnValueChanged__Tochka_vikhoda;
+            FINISh.ValueChanged += OnValueChanged__FINISh;
+            Podschyot_naidennikh_tsitat.ValueChanged +=
+                OnValueChanged__Podschyot_naidennikh_tsitat;
+            StartCoroutine(RightTriggerPressHandler());
+            StartCoroutine(LeftTriggerPressHandler());
+            StartCoroutine(KeyboardKeyFHandler());
+            StartCoroutine(KeyboardKeyEnterHandler());
+            StartCoroutine(KeyboardKeyWHandler());
+            StartCoroutine(KeyboardKeySHandler());
+            StartCoroutine(KeyboardKeyAHandler());
+            StartCoroutine(KeyboardKeyDHandler());
+            StartCoroutine(KeyboardKeyQHandler());
+            StartCoroutine(KeyboardKeyEHandler());
+            StartCoroutine(KeyboardKeyWheelUpDownHandler());
+            StartCoroutine(ObjectGrabbedHandler());
+            StartCoroutine(ObjectUngrabbedHandler());
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+using Varwin;
+using Varwin.Types.PropFlowerPot01_0333331020c7411c80575db0155864d9;
+namespace Varwin.Types.PropFlowerPot01_0333331020c7411c80575db0155864d9
+{
+
+	public class PropFlowerPot01Wrapper : Varwin.Wrapper
+	{
+		public PropFlowerPot01Wrapper(UnityEngine.GameObject gameObject) : base(gameObject)
+		{
+			VarwinObjectDescriptor = gameObject.GetComponent<Varwin.Public.VarwinObjectDescriptor>();
+			VarwinObject_0 = VarwinObjectDescriptor.GetComponentInChildren<Varwin.Public.VarwinObject>(true);
+		}
+
+	}
+
+}
