@@ -1,0 +1,118 @@
+// Stand-in for Unity's UnityEngine.Transform: the hierarchy of an object, with local and world position,
+// rotation and scale (a child's world values come from its parent's, as in Unity).
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        private readonly List<Transform> _children = new List<Transform>();
+        private Transform _parent;
+
+        public Vector3 localPosition { get; set; }
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        public Vector3 localScale { get; set; } = Vector3.one;
+
+        public Vector3 position
+        {
+            get => _parent == null ? localPosition : _parent.TransformPoint(localPosition);
+            set => localPosition = _parent == null ? value : _parent.InverseTransformPoint(value);
+        }
+
+        public Quaternion rotation
+        {
+            get => _parent == null ? localRotation : _parent.rotation * localRotation;
+            set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
+        }
+
+        public Vector3 eulerAngles
+        {
+            get => rotation.eulerAngles;
+            set => rotation = Quaternion.Euler(value);
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get => localRotation.eulerAngles;
+            set => localRotation = Quaternion.Euler(value);
+        }
+
+        public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
+
+        public Vector3 forward => rotation * Vector3.forward;
+        public Vector3 right => rotation * Vector3.right;
+        public Vector3 up => rotation * Vector3.up;
+
+        public Transform parent
+        {
+            get => _parent;
+            set => SetParent(value);
+        }
+
+        public Transform root => _parent == null ? this : _parent.root;
+        public int childCount => _children.Count;
+        public Transform GetChild(int index) => _children[index];
+        public IEnumerator GetEnumerator() => _children.ToArray().GetEnumerator();
+
+        public void SetParent(Transform newParent) => SetParent(newParent, true);
+
+        public void SetParent(Transform newParent, bool worldPositionStays)
+        {
+            if (newParent == _parent)
+            {
+                return;
+            }
+
+            bool wasActive = gameObject.activeInHierarchy;
+            var worldPosition = position;
+            var worldRotation = rotation;
+            var worldScale = lossyScale;
+            _parent?._children.Remove(this);
+            _parent = newParent;
+            _parent?._children.Add(this);
+            if (worldPositionStays)
+            {
+                position = worldPosition;
+                rotation = worldRotation;
+                var parentScale = _parent == null ? Vector3.one : _parent.lossyScale;
+                localScale = new Vector3(worldScale.x / parentScale.x, worldScale.y / parentScale.y,
+                    worldScale.z / parentScale.z);
+            }
+
+            if (wasActive != gameObject.activeInHierarchy)
+            {
+                gameObject.HierarchyActiveChanged();
+            }
+        }
+
+        // local space of this transform -> world space
+        public Vector3 TransformPoint(Vector3 point)
+        {
+            var inParent = localRotation * Vector3.Scale(localScale, point) + localPosition;
+            return _parent == null ? inParent : _parent.TransformPoint(inParent);
+        }
+
+        public Vector3 InverseTransformPoint(Vector3 point)
+        {
+            var inParent = _parent == null ? point : _parent.InverseTransformPoint(point);
+            var local = Quaternion.Inverse(localRotation) * (inParent - localPosition);
+            return new Vector3(local.x / localScale.x, local.y / localScale.y, local.z / localScale.z);
+        }
+
+        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
+        public Vector3 InverseTransformDirection(Vector3 direction) => Quaternion.Inverse(rotation) * direction;
+
+        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
+        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
+
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            var direction = worldPosition - position;
+            if (direction != Vector3.zero)
+            {
+                rotation = Quaternion.LookRotation(direction, worldUp);
+            }
+        }
+    }
+}
