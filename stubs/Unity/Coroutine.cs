@@ -104,7 +104,7 @@ namespace UnityEngine
         private readonly Stack<IEnumerator> _stack = new Stack<IEnumerator>();
         private int _resumeFrame;
         private double _resumeTime;
-        private Coroutine _awaited;
+        private Coroutine _waiter;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -128,8 +128,6 @@ namespace UnityEngine
                     return Time.frameCount >= _resumeFrame;
                 case Wait.Seconds:
                     return Time.timeAsDouble + FrameLoop.TimeTolerance >= _resumeTime;
-                case Wait.Coroutine:
-                    return _awaited.Done;
                 default:
                     return true;
             }
@@ -143,6 +141,10 @@ namespace UnityEngine
                 if (_stack.Count == 0)
                 {
                     Done = true;
+                    // a coroutine that waits for this one goes on in the same frame
+                    var waiter = _waiter;
+                    _waiter = null;
+                    waiter?.Advance();
                     return;
                 }
 
@@ -189,7 +191,7 @@ namespace UnityEngine
                         }
 
                         Waiting = Wait.Coroutine;
-                        _awaited = other;
+                        other._waiter = this;
                         return;
                     case IEnumerator nested:
                         _stack.Push(nested);

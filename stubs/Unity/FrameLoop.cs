@@ -69,7 +69,7 @@ namespace UnityEngine
 
             Time.deltaTime = deltaTime;
             Send("Update");
-            ResumeCoroutines(Coroutine.Wait.Frame, Coroutine.Wait.Seconds, Coroutine.Wait.Coroutine);
+            ResumeCoroutines(Coroutine.Wait.Frame, Coroutine.Wait.Seconds);
             Send("LateUpdate");
             ResumeCoroutines(Coroutine.Wait.EndOfFrame);
 
