@@ -1,6 +1,6 @@
 // Stand-in for Unity's coroutines and yield instructions: a coroutine runs to its first yield when started,
 // then resumes in the frame loop when what it waits for has come (next frame, simulated seconds, the end
-// of the frame, a fixed step, another coroutine, or a nested IEnumerator run to its end).
+// of the frame, another coroutine, or a nested IEnumerator run to its end).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,10 +22,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
     {
     }
 
@@ -96,7 +92,6 @@ namespace UnityEngine
         {
             Frame,
             Seconds,
-            FixedUpdate,
             EndOfFrame,
             Coroutine
         }
@@ -177,9 +172,6 @@ namespace UnityEngine
                     case WaitForSeconds wait:
                         Waiting = Wait.Seconds;
                         _resumeTime = Time.timeAsDouble + wait.Seconds;
-                        return;
-                    case WaitForFixedUpdate _:
-                        Waiting = Wait.FixedUpdate;
                         return;
                     case WaitForEndOfFrame _:
                         Waiting = Wait.EndOfFrame;

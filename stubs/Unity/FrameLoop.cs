@@ -14,7 +14,7 @@ namespace UnityEngine
 
         public static float time => (float)timeAsDouble;
         public static float deltaTime { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static float realtimeSinceStartup => (float)timeAsDouble;
         public static int frameCount { get; internal set; }
     }
@@ -64,7 +64,6 @@ namespace UnityEngine
                 _fixedTime += Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
                 Send("FixedUpdate");
-                ResumeCoroutines(Coroutine.Wait.FixedUpdate);
             }
 
             Time.deltaTime = deltaTime;
@@ -77,7 +76,7 @@ namespace UnityEngine
             Destroys.RemoveAll(due.Contains);
             foreach (var (obj, _) in due)
             {
-                Object.DestroyImmediate(obj);
+                obj.DestroyNow();
             }
         }
 
@@ -96,7 +95,7 @@ namespace UnityEngine
         {
             foreach (var gameObject in Objects.Where(o => o.transform.parent == null).ToList())
             {
-                Object.DestroyImmediate(gameObject);
+                gameObject.DestroyNow();
             }
 
             Objects.Clear();

@@ -20,8 +20,6 @@ namespace UnityEngine
             set => _name = value;
         }
 
-        public int GetInstanceID() => _id;
-
         public static void Destroy(Object obj) => Destroy(obj, 0f);
 
         // Destroyed after t seconds of simulated time, at the end of that frame.
@@ -30,14 +28,6 @@ namespace UnityEngine
             if (obj)
             {
                 FrameLoop.ScheduleDestroy(obj, t);
-            }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj)
-            {
-                obj.DestroyNow();
             }
         }
 
