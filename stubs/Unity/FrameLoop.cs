@@ -32,6 +32,7 @@ namespace UnityEngine
         private static readonly List<(Object obj, double time)> Destroys = new List<(Object, double)>();
         private static double _fixedTime;
 
+        internal static IEnumerable<GameObject> Live => Objects;
         internal static void Register(GameObject gameObject) => Objects.Add(gameObject);
         internal static void Unregister(GameObject gameObject) => Objects.Remove(gameObject);
         internal static void ScheduleStart(MonoBehaviour behaviour) => Starts.Add(behaviour);

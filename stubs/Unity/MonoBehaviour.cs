@@ -9,18 +9,20 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        private static readonly ConcurrentDictionary<(Type, string), MethodInfo> Messages =
-            new ConcurrentDictionary<(Type, string), MethodInfo>();
+        private static readonly ConcurrentDictionary<(Type, string, int), MethodInfo> Messages =
+            new ConcurrentDictionary<(Type, string, int), MethodInfo>();
 
         private bool _awoken;
         private bool _onEnableCalled;
 
         internal bool Started { get; private set; }
 
-        // Sends a message that takes no argument, as Unity does: any visibility, declared here or in a base class.
-        internal object Send(string message)
+        // Sends a message as Unity does: any visibility, declared here or in a base class; with one argument
+        // when a value is given (SendMessage), else with none.
+        internal object Send(string message, object value = null)
         {
-            var method = Messages.GetOrAdd((GetType(), message), key => FindMessage(key.Item1, key.Item2));
+            var parameters = value == null ? Type.EmptyTypes : new[] { value.GetType() };
+            var method = Messages.GetOrAdd((GetType(), message, parameters.Length), key => FindMessage(key.Item1, key.Item2, parameters));
             if (method == null)
             {
                 return null;
@@ -28,7 +30,7 @@ namespace UnityEngine
 
             try
             {
-                return method.Invoke(this, null);
+                return method.Invoke(this, value == null ? null : new[] { value });
             }
             catch (TargetInvocationException e)
             {
@@ -37,12 +39,12 @@ namespace UnityEngine
             }
         }
 
-        private static MethodInfo FindMessage(Type type, string message)
+        private static MethodInfo FindMessage(Type type, string message, Type[] parameters)
         {
             for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 var method = t.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
-                    BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                    BindingFlags.DeclaredOnly, null, parameters, null);
                 if (method != null)
                 {
                     return method;

@@ -3,6 +3,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -19,6 +21,9 @@ namespace UnityEngine
             get => _name;
             set => _name = value;
         }
+
+        public static T[] FindObjectsOfType<T>() where T : Object =>
+            FrameLoop.Live.Where(o => o.activeInHierarchy).SelectMany(o => o.Components.OfType<T>()).ToArray();
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
 
@@ -80,6 +85,7 @@ namespace UnityEngine
         public Transform transform { get; }
         public GameObject gameObject => this;
         public bool activeSelf { get; private set; } = true;
+        public int layer { get; set; }
 
         public bool activeInHierarchy =>
             !IsDestroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -126,8 +132,17 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
+        // Adds the components the type requires first, as Unity does.
         public Component AddComponent(Type componentType)
         {
+            foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (GetComponent(required.m_Type0) == null && !required.m_Type0.IsAbstract)
+                {
+                    AddComponent(required.m_Type0);
+                }
+            }
+
             var component = Component.Create(this, componentType);
             if (component is MonoBehaviour behaviour && activeInHierarchy)
             {
@@ -135,6 +150,15 @@ namespace UnityEngine
             }
 
             return component;
+        }
+
+        // Calls the method of that name, with the value, on every behaviour of this object.
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (var behaviour in Components.OfType<MonoBehaviour>().Where(b => b.isActiveAndEnabled).ToList())
+            {
+                behaviour.Send(methodName, value);
+            }
         }
 
         public T GetComponent<T>() => Components.OfType<T>().FirstOrDefault();
@@ -217,12 +241,30 @@ namespace UnityEngine
             try
             {
                 var component = (Component)Activator.CreateInstance(type, nonPublic: true);
+                CreateEvents(component);
                 owner.Components.Add(component);
                 return component;
             }
             finally
             {
                 _owner = null;
+            }
+        }
+
+        // Unity's serializer gives each serialized UnityEvent field of a new component its event.
+        private static void CreateEvents(Component component)
+        {
+            for (var type = component.GetType(); type != typeof(Component); type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic |
+                             BindingFlags.DeclaredOnly))
+                {
+                    if (typeof(UnityEventBase).IsAssignableFrom(field.FieldType) && field.GetValue(component) == null &&
+                        (field.IsPublic || field.IsDefined(typeof(SerializeField))))
+                    {
+                        field.SetValue(component, Activator.CreateInstance(field.FieldType));
+                    }
+                }
             }
         }
 

@@ -10,9 +10,30 @@ namespace UnityEngine
         private readonly List<Transform> _children = new List<Transform>();
         private Transform _parent;
 
-        public Vector3 localPosition { get; set; }
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
-        public Vector3 localScale { get; set; } = Vector3.one;
+        private Vector3 _localPosition;
+        private Quaternion _localRotation = Quaternion.identity;
+        private Vector3 _localScale = Vector3.one;
+
+        // Set by every change of position, rotation or scale; whoever reads it sets it back.
+        public bool hasChanged { get; set; } = true;
+
+        public Vector3 localPosition
+        {
+            get => _localPosition;
+            set => (_localPosition, hasChanged) = (value, true);
+        }
+
+        public Quaternion localRotation
+        {
+            get => _localRotation;
+            set => (_localRotation, hasChanged) = (value, true);
+        }
+
+        public Vector3 localScale
+        {
+            get => _localScale;
+            set => (_localScale, hasChanged) = (value, true);
+        }
 
         public Vector3 position
         {
@@ -83,6 +104,9 @@ namespace UnityEngine
             var local = Quaternion.Inverse(localRotation) * (inParent - localPosition);
             return new Vector3(local.x / localScale.x, local.y / localScale.y, local.z / localScale.z);
         }
+
+        // Turns by the Euler angles around the object's own axes.
+        public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
         public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace SupportLibrary
+{
+    public class BaseEditorPreviewBehaviour : MonoBehaviour
+    {
+    }
+}

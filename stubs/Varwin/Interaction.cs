@@ -1,0 +1,140 @@
+// Stand-in for Varwin's interaction API: the interfaces an object's components implement to hear the
+// player's grabs, touches, uses and pointer, their contexts, and InteractableObjectBehaviour.
+using UnityEngine;
+using UnityEngine.Events;
+using Varwin.PlatformAdapter.ControllerInteraction;
+
+namespace Varwin
+{
+    // The context of the legacy interaction API.
+    public class GrabingContext
+    {
+        public GameObject GameObject;
+        public ControllerHand Hand;
+    }
+}
+
+namespace Varwin.Public
+{
+    public class InteractionContext
+    {
+        public GameObject InteractHand;
+        public ControllerHand Hand;
+    }
+
+    public class GrabInteractionContext : InteractionContext
+    {
+    }
+
+    public class TouchInteractionContext : InteractionContext
+    {
+    }
+
+    public class UseInteractionContext : InteractionContext
+    {
+    }
+
+    public class PointerInteractionContext : InteractionContext
+    {
+    }
+
+    public interface IVarwinInputAware
+    {
+    }
+
+    public interface IGrabStartInteractionAware
+    {
+        void OnGrabStart(GrabInteractionContext context);
+    }
+
+    public interface IGrabEndInteractionAware
+    {
+        void OnGrabEnd(GrabInteractionContext context);
+    }
+
+    public interface ITouchStartInteractionAware
+    {
+        void OnTouchStart(TouchInteractionContext context);
+    }
+
+    public interface ITouchEndInteractionAware
+    {
+        void OnTouchEnd(TouchInteractionContext context);
+    }
+
+    public interface IUseStartInteractionAware
+    {
+        void OnUseStart(UseInteractionContext context);
+    }
+
+    public interface IUseEndInteractionAware
+    {
+        void OnUseEnd(UseInteractionContext context);
+    }
+
+    public interface IPointerDownInteractionAware
+    {
+        void OnPointerDown(PointerInteractionContext context);
+    }
+
+    public interface IPointerUpInteractionAware
+    {
+        void OnPointerUp(PointerInteractionContext context);
+    }
+
+    public interface IPointerInInteractionAware
+    {
+        void OnPointerIn(PointerInteractionContext context);
+    }
+
+    public interface IPointerOutInteractionAware
+    {
+        void OnPointerOut(PointerInteractionContext context);
+    }
+
+    public interface IPointerClickInteractionAware
+    {
+        void OnPointerClick(PointerInteractionContext context);
+    }
+
+    public interface ISwitchModeSubscriber
+    {
+        void OnSwitchMode(GameMode newMode, GameMode oldMode);
+    }
+
+    // Whether the player may grab the object, and whether it is grabbed.
+    public class InteractableObjectBehaviour : MonoBehaviour, IGrabStartInteractionAware, IGrabEndInteractionAware
+    {
+        public UnityEvent OnGrabStarted = new UnityEvent();
+        public UnityEvent OnGrabEnded = new UnityEvent();
+
+        public bool IsGrabbable { get; set; } = true;
+        public bool IsGrabbed { get; private set; }
+
+        public void OnGrabStart(GrabInteractionContext context)
+        {
+            IsGrabbed = true;
+            OnGrabStarted.Invoke();
+        }
+
+        public void OnGrabEnd(GrabInteractionContext context)
+        {
+            IsGrabbed = false;
+            OnGrabEnded.Invoke();
+        }
+    }
+}
+
+namespace Varwin
+{
+    // The parts of an object the player's hand holds on to, in VR and on the desktop.
+    public class Detachable : MonoBehaviour
+    {
+        public bool IsGrabbable = true;
+    }
+
+    public class DesktopDetachable : MonoBehaviour
+    {
+        public bool IsGrabbable = true;
+    }
+}

@@ -1,0 +1,106 @@
+// Stand-in for Varwin's objects: the descriptor and VarwinObject components, the wrapper through which
+// logic reaches an object, GetWrapper, and the spawner the host calls to make a built object a Varwin object.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+namespace Varwin
+{
+    public class VarwinObjectDescriptor : MonoBehaviour
+    {
+        public int Id { get; internal set; }
+        public Wrapper Wrapper { get; internal set; }
+        public LocalizationDictionary DisplayNames { get; set; } = new LocalizationDictionary();
+    }
+
+    public class VarwinObject : MonoBehaviour
+    {
+    }
+
+    public class Wrapper
+    {
+        private readonly GameObject _gameObject;
+
+        public Wrapper(GameObject gameObject)
+        {
+            _gameObject = gameObject;
+        }
+
+        public GameObject GetGameObject() => _gameObject;
+
+        public InputController GetInputController(GameObject gameObject) => gameObject ? new InputController(gameObject) : null;
+    }
+
+    // The wrapper of an object that is not a Varwin object.
+    public class NullWrapper : Wrapper
+    {
+        public NullWrapper(GameObject gameObject) : base(gameObject)
+        {
+        }
+    }
+
+    public static class WrapperExtensions
+    {
+        public static Wrapper GetWrapper(this GameObject gameObject)
+        {
+            var descriptor = gameObject.GetComponentInParent<VarwinObjectDescriptor>();
+            return descriptor ? descriptor.Wrapper : new NullWrapper(gameObject);
+        }
+    }
+
+    // How the player handles an object; its highlight is turned on and off from inside the player.
+    public class InputController
+    {
+        private readonly GameObject _gameObject;
+
+        internal InputController(GameObject gameObject)
+        {
+            _gameObject = gameObject;
+        }
+
+        private void EnableHighlight()
+        {
+            var highlighter = _gameObject.GetComponent<Highlighter>();
+            (highlighter ? highlighter : HighlightAdapter.Instance.AddHighlighter(_gameObject)).IsEnabled = true;
+        }
+
+        private void DisableHighlight()
+        {
+            var highlighter = _gameObject.GetComponent<Highlighter>();
+            if (highlighter)
+            {
+                highlighter.IsEnabled = false;
+            }
+        }
+    }
+
+    // The host's part: makes a built object the Varwin object with this id, with a wrapper of type T.
+    public static class Spawner
+    {
+        public static T Spawn<T>(GameObject gameObject, int id) where T : Wrapper
+        {
+            var descriptor = gameObject.GetComponent<VarwinObjectDescriptor>() ?? gameObject.AddComponent<VarwinObjectDescriptor>();
+            if (!gameObject.GetComponentInChildren<VarwinObject>(true))
+            {
+                gameObject.AddComponent<VarwinObject>();
+            }
+
+            descriptor.Id = id;
+            descriptor.Wrapper = (T)Activator.CreateInstance(typeof(T), gameObject);
+            return (T)descriptor.Wrapper;
+        }
+    }
+
+    public class LocalizationString
+    {
+        public SystemLanguage key;
+        public string value;
+    }
+
+    // An object's name in each language.
+    public class LocalizationDictionary : List<LocalizationString>
+    {
+        public LocalizationString Get(SystemLanguage language) => this.FirstOrDefault(x => x.key == language) ?? this.FirstOrDefault();
+    }
+}
