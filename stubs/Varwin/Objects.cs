@@ -87,7 +87,7 @@ namespace Varwin
             }
 
             descriptor.Id = id;
-            descriptor.Wrapper = (T)Activator.CreateInstance(typeof(T), gameObject);
+            descriptor.Wrapper = (T)Activator.CreateInstance(typeof(T), new object[] { gameObject });
             return (T)descriptor.Wrapper;
         }
     }
