@@ -14,15 +14,6 @@ namespace Parts.Tests
     // L9-L14: collisions, delayed interaction, audio, highlight, game mode subscribers and the editor icon.
     public class SupportLibraryBehaviourTests : VarwinTest
     {
-        private readonly List<string> _log = new List<string>();
-
-        public SupportLibraryBehaviourTests()
-        {
-            Application.logMessageReceived += Log;
-        }
-
-        private void Log(string message, string stackTrace, LogType type) => _log.Add($"{type}: {message}");
-
         private static Wrapper VarwinObject(string name, int id) => Spawner.Spawn<Wrapper>(Placed(name), id);
 
         [Fact]
@@ -142,7 +133,7 @@ namespace Parts.Tests
             Audio("bell").Play("gong");
 
             Assert.Equal(new[] { "Error: [AudioBehaviour]. List of audio clips is empty.",
-                "Error: [AudioBehaviour]. Audio clip with name 'gong' not found!" }, _log);
+                "Error: [AudioBehaviour]. Audio clip with name 'gong' not found!" }, Logged);
         }
 
         [Fact]
@@ -201,7 +192,7 @@ namespace Parts.Tests
             Assert.Same(frame, plug.Joint.connectedBody);
 
             Inactive("Unset").AddComponent<SocketConnectionOverrider>().gameObject.SetActive(true);
-            Assert.Contains(_log, m => m.Contains("Socket override target is not set!"));
+            Assert.Contains(Logged, m => m.Contains("Socket override target is not set!"));
         }
 
         [Fact]

@@ -67,15 +67,13 @@ namespace Parts.Tests
         {
             var switched = new List<int>();
             var switcher = Switch(SwitchControlMethod.OnUse, SwitchCycleBehaviour.Cycle, switched);
-            var errors = new List<string>();
-            Application.logMessageReceived += (message, _, type) => errors.Add(message);
 
             switcher.SetState(3);
             switcher.CanBeSwitched = false;
             RightHand.Controller.UseEnd(switcher.gameObject);
 
             Assert.Empty(switched);
-            Assert.Contains(errors, e => e.Contains("index 3"));
+            Assert.Contains(Logged, e => e.Contains("index 3"));
             Assert.Equal(new[] { true, true, true }, switcher.States.Select(s => s.activeSelf));
         }
 

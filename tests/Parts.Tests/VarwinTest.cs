@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using Varwin;
@@ -6,17 +7,24 @@ using Varwin.PlatformAdapter;
 
 namespace Parts.Tests
 {
-    // Starts each test in view mode on the desktop, with the player in the scene.
-    public abstract class VarwinTest : FrameTest
+    // Starts each test in view mode on the desktop, with the player in the scene; keeps what is logged.
+    public abstract class VarwinTest : FrameTest, IDisposable
     {
+        protected readonly List<string> Logged = new List<string>();
+
         protected VarwinTest()
         {
+            Application.logMessageReceived += Log;
             ProjectData.GameMode = GameMode.View;
             ProjectData.PlatformMode = PlatformMode.Desktop;
             Settings.Instance.Language = "en";
             CameraManager.DesktopEditorCamera = null;
             InputAdapter.Instance.PlayerController = new PlayerController();
         }
+
+        public void Dispose() => Application.logMessageReceived -= Log;
+
+        private void Log(string message, string stackTrace, LogType type) => Logged.Add($"{type}: {message}");
 
         protected static PlayerNode RightHand => InputAdapter.Instance.PlayerController.Nodes.RightHand;
 
