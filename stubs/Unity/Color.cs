@@ -19,7 +19,6 @@ namespace UnityEngine
         public static bool operator !=(Color x, Color y) => !(x == y);
         public override bool Equals(object other) => other is Color c && this == c;
         public override int GetHashCode() => (r, g, b, a).GetHashCode();
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
     // An axis-aligned box.
@@ -50,7 +49,5 @@ namespace UnityEngine
             size = newMax - newMin;
             center = newMin + size * 0.5f;
         }
-
-        public override string ToString() => $"Center: {center}, Extents: {extents}";
     }
 }
