@@ -19,7 +19,6 @@ namespace Varwin.Public
     public class InteractionContext
     {
         public GameObject InteractHand;
-        public ControllerHand Hand;
     }
 
     public class GrabInteractionContext : InteractionContext

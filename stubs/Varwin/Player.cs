@@ -148,7 +148,7 @@ namespace Varwin.PlatformAdapter
 
         private void Send<T, TContext>(GameObject target, Action<T, TContext> call) where TContext : InteractionContext, new()
         {
-            var context = new TContext { InteractHand = gameObject, Hand = Hand };
+            var context = new TContext { InteractHand = gameObject };
             foreach (var component in target.GetComponents<MonoBehaviour>().Where(c => c.isActiveAndEnabled).OfType<T>())
             {
                 call(component, context);
