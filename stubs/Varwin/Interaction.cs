@@ -1,5 +1,6 @@
 // Stand-in for Varwin's interaction API: the interfaces an object's components implement to hear the
-// player's grabs, touches, uses and pointer, their contexts, and InteractableObjectBehaviour.
+// player's grabs, touches, uses and pointer, their contexts, InteractableObjectBehaviour and the
+// Detachable parts the hand holds.
 using UnityEngine;
 using UnityEngine.Events;
 using Varwin.PlatformAdapter.ControllerInteraction;
@@ -9,8 +10,18 @@ namespace Varwin
     // The context of the legacy interaction API.
     public class GrabingContext
     {
-        public GameObject GameObject;
         public ControllerHand Hand;
+    }
+
+    // The parts of an object the player's hand holds on to, in VR and on the desktop.
+    public class Detachable : MonoBehaviour
+    {
+        public bool IsGrabbable = true;
+    }
+
+    public class DesktopDetachable : MonoBehaviour
+    {
+        public bool IsGrabbable = true;
     }
 }
 
@@ -121,19 +132,5 @@ namespace Varwin.Public
             IsGrabbed = false;
             OnGrabEnded.Invoke();
         }
-    }
-}
-
-namespace Varwin
-{
-    // The parts of an object the player's hand holds on to, in VR and on the desktop.
-    public class Detachable : MonoBehaviour
-    {
-        public bool IsGrabbable = true;
-    }
-
-    public class DesktopDetachable : MonoBehaviour
-    {
-        public bool IsGrabbable = true;
     }
 }

@@ -44,8 +44,8 @@ namespace Varwin.PlatformAdapter
             {
                 Rig = new PlayerNode(rig),
                 Head = new PlayerNode(Child(rig, "Head")),
-                LeftHand = new PlayerNode(Child(rig, "LeftHand"), ControllerHand.Left),
-                RightHand = new PlayerNode(Child(rig, "RightHand"), ControllerHand.Right)
+                LeftHand = new PlayerNode(Child(rig, "LeftHand"), true),
+                RightHand = new PlayerNode(Child(rig, "RightHand"), true)
             };
         }
 
@@ -69,13 +69,12 @@ namespace Varwin.PlatformAdapter
 
     public class PlayerNode
     {
-        internal PlayerNode(Transform transform, ControllerHand hand = ControllerHand.None)
+        internal PlayerNode(Transform transform, bool isHand = false)
         {
             Transform = transform;
-            if (hand != ControllerHand.None)
+            if (isHand)
             {
                 Controller = transform.gameObject.AddComponent<HandController>();
-                Controller.Hand = hand;
             }
         }
 
@@ -88,8 +87,6 @@ namespace Varwin.PlatformAdapter
         private GameObject _grabbed;
         private Vector3 _grabbedLocalPosition;
         private Quaternion _grabbedLocalRotation;
-
-        public ControllerHand Hand { get; internal set; }
 
         public GameObject GetGrabbedObject() => _grabbed;
 
