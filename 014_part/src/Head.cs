@@ -19,6 +19,9 @@ namespace Varwin.Types.Head_d3ba93e9c0bb4474b82c28920f64a617
 
     public partial class HeadWrapper : Wrapper
     {
+        public readonly VarwinObjectDescriptor VarwinObjectDescriptor;
+        public readonly Head Head_0;
+
         public HeadWrapper(GameObject gameObject) : base(gameObject)
         {
             VarwinObjectDescriptor = gameObject.GetComponent<VarwinObjectDescriptor>();

@@ -101,4 +101,12 @@ namespace UnityEngine.UI
         public RectTransform rectTransform =>
             GetComponent<RectTransform>() ?? gameObject.AddComponent<RectTransform>();
     }
+
+    public class CanvasScaler : MonoBehaviour
+    {
+    }
+
+    public class GraphicRaycaster : MonoBehaviour
+    {
+    }
 }

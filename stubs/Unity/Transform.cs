@@ -106,6 +106,8 @@ namespace UnityEngine
         }
 
         // Turns by the Euler angles around the object's own axes.
+        public Vector3 forward => rotation * Vector3.forward;
+
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);

@@ -4,20 +4,33 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using Varwin.Public;
 
-namespace Varwin
+namespace Varwin.Public
 {
     public class VarwinObjectDescriptor : MonoBehaviour
     {
         public int Id { get; internal set; }
         public Wrapper Wrapper { get; internal set; }
         public LocalizationDictionary DisplayNames { get; set; } = new LocalizationDictionary();
+
+        // The components the object maker named; the wrapper binds them by name.
+        public List<ComponentReference> Components { get; } = new List<ComponentReference>();
+    }
+
+    public class ComponentReference
+    {
+        public string Name;
+        public Component Component;
     }
 
     public class VarwinObject : MonoBehaviour
     {
     }
+}
 
+namespace Varwin
+{
     public class Wrapper
     {
         private readonly GameObject _gameObject;
@@ -28,6 +41,15 @@ namespace Varwin
         }
 
         public GameObject GetGameObject() => _gameObject;
+
+        // Throws for an object that is not a Varwin object.
+        public string GetName() => _gameObject.GetComponent<VarwinObjectDescriptor>().name;
+
+        public ObjectController GetObjectController()
+        {
+            var descriptor = _gameObject.GetComponent<VarwinObjectDescriptor>();
+            return descriptor ? new ObjectController(descriptor) : null;
+        }
 
         public InputController GetInputController(GameObject gameObject) => gameObject ? new InputController(gameObject) : null;
     }
@@ -47,6 +69,23 @@ namespace Varwin
             var descriptor = gameObject.GetComponentInParent<VarwinObjectDescriptor>();
             return descriptor ? descriptor.Wrapper : new NullWrapper(gameObject);
         }
+    }
+
+    // The platform's side of a Varwin object: the Varwin objects placed directly under it.
+    public class ObjectController
+    {
+        private readonly VarwinObjectDescriptor _descriptor;
+
+        internal ObjectController(VarwinObjectDescriptor descriptor)
+        {
+            _descriptor = descriptor;
+        }
+
+        public GameObject gameObject => _descriptor.gameObject;
+
+        public IEnumerable<ObjectController> Children => _descriptor.GetComponentsInChildren<VarwinObjectDescriptor>(true)
+            .Where(x => x != _descriptor && x.transform.parent.GetComponentInParent<VarwinObjectDescriptor>() == _descriptor)
+            .Select(x => new ObjectController(x));
     }
 
     // How the player handles an object; its highlight is turned on and off from inside the player.

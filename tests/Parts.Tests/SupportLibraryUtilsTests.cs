@@ -21,7 +21,7 @@ namespace Parts.Tests
         public void LocalizedNameAndLocaleFollowTheLanguageSetting()
         {
             var lamp = Spawner.Spawn<Wrapper>(Placed("Lamp"), 1).GetGameObject();
-            var names = lamp.GetComponent<VarwinObjectDescriptor>().DisplayNames;
+            var names = lamp.GetComponent<Varwin.Public.VarwinObjectDescriptor>().DisplayNames;
             names.Add(new LocalizationString { key = SystemLanguage.English, value = "Lamp" });
             names.Add(new LocalizationString { key = SystemLanguage.Russian, value = "Лампа" });
             var part = Placed("Bulb", Vector3.zero, lamp.transform);

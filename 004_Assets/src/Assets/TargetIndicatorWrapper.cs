@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using static DebugUtils;
 using static TypeValidationUtils;
+using Action = Varwin.Public.Action;
 
 namespace Varwin.Types.TargetIndicator_bde9c98a1f8a4468984e216f8530a3ae
 {

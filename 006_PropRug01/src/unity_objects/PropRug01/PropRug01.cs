@@ -19,6 +19,9 @@ namespace Varwin.Types.PropRug01_cb0c0d364f7542c39e2bbd9c87bf2a2d
 {
 	public class PropRug01Wrapper : Wrapper
 	{
+		public readonly VarwinObjectDescriptor VarwinObjectDescriptor;
+		public readonly VarwinObject VarwinObject_0;
+
 
 		
 
