@@ -137,9 +137,12 @@ namespace UnityEngine
         {
             foreach (RequireComponent required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (GetComponent(required.m_Type0) == null && !required.m_Type0.IsAbstract)
+                foreach (var type in new[] { required.m_Type0, required.m_Type1, required.m_Type2 })
                 {
-                    AddComponent(required.m_Type0);
+                    if (type != null && GetComponent(type) == null && !type.IsAbstract)
+                    {
+                        AddComponent(type);
+                    }
                 }
             }
 
