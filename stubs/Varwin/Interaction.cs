@@ -1,16 +1,21 @@
 // Stand-in for Varwin's interaction API: the interfaces an object's components implement to hear the
-// player's grabs, touches, uses and pointer, their contexts, InteractableObjectBehaviour and the
-// Detachable parts the hand holds.
+// player's grabs, touches, uses and pointer (current and legacy), their contexts, InteractableObjectBehaviour
+// and the Detachable parts the hand holds.
 using UnityEngine;
 using UnityEngine.Events;
 using Varwin.PlatformAdapter.ControllerInteraction;
 
 namespace Varwin
 {
-    // The context of the legacy interaction API.
+    // The contexts of the legacy interaction API: the grabbing hand's object and which hand it is.
     public class GrabingContext
     {
+        public GameObject GameObject;
         public ControllerHand Hand;
+    }
+
+    public class UsingContext
+    {
     }
 
     // The parts of an object the player's hand holds on to, in VR and on the desktop.
@@ -105,6 +110,62 @@ namespace Varwin.Public
     public interface IPointerClickInteractionAware
     {
         void OnPointerClick(PointerInteractionContext context);
+    }
+
+    // The legacy interaction API: the same interactions, told without a context but for grab and use start.
+    public interface IGrabStartAware
+    {
+        void OnGrabStart(GrabingContext context);
+    }
+
+    public interface IGrabEndAware
+    {
+        void OnGrabEnd();
+    }
+
+    public interface ITouchStartAware
+    {
+        void OnTouchStart();
+    }
+
+    public interface ITouchEndAware
+    {
+        void OnTouchEnd();
+    }
+
+    public interface IUseStartAware
+    {
+        void OnUseStart(UsingContext context);
+    }
+
+    public interface IUseEndAware
+    {
+        void OnUseEnd();
+    }
+
+    public interface IPointerDownAware
+    {
+        void OnPointerDown();
+    }
+
+    public interface IPointerUpAware
+    {
+        void OnPointerUp();
+    }
+
+    public interface IPointerInAware
+    {
+        void OnPointerIn();
+    }
+
+    public interface IPointerOutAware
+    {
+        void OnPointerOut();
+    }
+
+    public interface IPointerClickAware
+    {
+        void OnPointerClick();
     }
 
     public interface ISwitchModeSubscriber

@@ -1,6 +1,6 @@
 // Stand-in for Varwin's player: the rig, head and hands, and the hands' controllers through which the
-// host (a test, an example) grabs, touches, uses and points at objects. A grabbed object follows its
-// hand in each physics step, as on a joint.
+// host (a test, an example) grabs, touches, uses and points at objects, telling both interface generations.
+// A grabbed object follows its hand in each physics step, as on a joint.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -44,8 +44,8 @@ namespace Varwin.PlatformAdapter
             {
                 Rig = new PlayerNode(rig),
                 Head = new PlayerNode(Child(rig, "Head")),
-                LeftHand = new PlayerNode(Child(rig, "LeftHand"), true),
-                RightHand = new PlayerNode(Child(rig, "RightHand"), true)
+                LeftHand = new PlayerNode(Child(rig, "LeftHand"), ControllerHand.Left),
+                RightHand = new PlayerNode(Child(rig, "RightHand"), ControllerHand.Right)
             };
         }
 
@@ -69,12 +69,13 @@ namespace Varwin.PlatformAdapter
 
     public class PlayerNode
     {
-        internal PlayerNode(Transform transform, bool isHand = false)
+        internal PlayerNode(Transform transform, ControllerHand hand = ControllerHand.None)
         {
             Transform = transform;
-            if (isHand)
+            if (hand != ControllerHand.None)
             {
                 Controller = transform.gameObject.AddComponent<HandController>();
+                Controller.Hand = hand;
             }
         }
 
@@ -87,6 +88,9 @@ namespace Varwin.PlatformAdapter
         private GameObject _grabbed;
         private Vector3 _grabbedLocalPosition;
         private Quaternion _grabbedLocalRotation;
+
+        // Which hand this is, told to the legacy interfaces.
+        public ControllerHand Hand { get; internal set; }
 
         public GameObject GetGrabbedObject() => _grabbed;
 
@@ -103,6 +107,8 @@ namespace Varwin.PlatformAdapter
             _grabbedLocalPosition = transform.InverseTransformPoint(target.transform.position);
             _grabbedLocalRotation = Quaternion.Inverse(transform.rotation) * target.transform.rotation;
             Send<IGrabStartInteractionAware, GrabInteractionContext>(target, (c, x) => c.OnGrabStart(x));
+            var context = new GrabingContext { GameObject = gameObject, Hand = Hand };
+            Send<IGrabStartAware>(target, c => c.OnGrabStart(context));
             return true;
         }
 
@@ -113,42 +119,76 @@ namespace Varwin.PlatformAdapter
             if (dropped)
             {
                 Send<IGrabEndInteractionAware, GrabInteractionContext>(dropped, (c, x) => c.OnGrabEnd(x));
+                Send<IGrabEndAware>(dropped, c => c.OnGrabEnd());
             }
         }
 
-        public void TouchStart(GameObject target) =>
+        public void TouchStart(GameObject target)
+        {
             Send<ITouchStartInteractionAware, TouchInteractionContext>(target, (c, x) => c.OnTouchStart(x));
+            Send<ITouchStartAware>(target, c => c.OnTouchStart());
+        }
 
-        public void TouchEnd(GameObject target) =>
+        public void TouchEnd(GameObject target)
+        {
             Send<ITouchEndInteractionAware, TouchInteractionContext>(target, (c, x) => c.OnTouchEnd(x));
+            Send<ITouchEndAware>(target, c => c.OnTouchEnd());
+        }
 
-        public void UseStart(GameObject target) =>
+        public void UseStart(GameObject target)
+        {
             Send<IUseStartInteractionAware, UseInteractionContext>(target, (c, x) => c.OnUseStart(x));
+            Send<IUseStartAware>(target, c => c.OnUseStart(new UsingContext()));
+        }
 
-        public void UseEnd(GameObject target) =>
+        public void UseEnd(GameObject target)
+        {
             Send<IUseEndInteractionAware, UseInteractionContext>(target, (c, x) => c.OnUseEnd(x));
+            Send<IUseEndAware>(target, c => c.OnUseEnd());
+        }
 
-        public void PointerIn(GameObject target) =>
+        public void PointerIn(GameObject target)
+        {
             Send<IPointerInInteractionAware, PointerInteractionContext>(target, (c, x) => c.OnPointerIn(x));
+            Send<IPointerInAware>(target, c => c.OnPointerIn());
+        }
 
-        public void PointerDown(GameObject target) =>
+        public void PointerDown(GameObject target)
+        {
             Send<IPointerDownInteractionAware, PointerInteractionContext>(target, (c, x) => c.OnPointerDown(x));
+            Send<IPointerDownAware>(target, c => c.OnPointerDown());
+        }
 
-        public void PointerUp(GameObject target) =>
+        public void PointerUp(GameObject target)
+        {
             Send<IPointerUpInteractionAware, PointerInteractionContext>(target, (c, x) => c.OnPointerUp(x));
+            Send<IPointerUpAware>(target, c => c.OnPointerUp());
+        }
 
-        public void PointerClick(GameObject target) =>
+        public void PointerClick(GameObject target)
+        {
             Send<IPointerClickInteractionAware, PointerInteractionContext>(target, (c, x) => c.OnPointerClick(x));
+            Send<IPointerClickAware>(target, c => c.OnPointerClick());
+        }
 
-        public void PointerOut(GameObject target) =>
+        public void PointerOut(GameObject target)
+        {
             Send<IPointerOutInteractionAware, PointerInteractionContext>(target, (c, x) => c.OnPointerOut(x));
+            Send<IPointerOutAware>(target, c => c.OnPointerOut());
+        }
 
         private void Send<T, TContext>(GameObject target, Action<T, TContext> call) where TContext : InteractionContext, new()
         {
             var context = new TContext { InteractHand = gameObject };
+            Send<T>(target, c => call(c, context));
+        }
+
+        // The host calls both generations of interfaces on the same objects: each call goes to both.
+        private static void Send<T>(GameObject target, Action<T> call)
+        {
             foreach (var component in target.GetComponents<MonoBehaviour>().Where(c => c.isActiveAndEnabled).OfType<T>())
             {
-                call(component, context);
+                call(component);
             }
         }
 

@@ -18,8 +18,11 @@ namespace Varwin
         VR,
         Vr = VR,
         AR,
+        Ar = AR,
         Metaverse,
-        Spatial
+        Spatial,
+        Spectator,
+        NettleDesk
     }
 
     public static class ProjectData
