@@ -12,7 +12,7 @@ namespace Varwin.Types.TargetIndicator_bde9c98a1f8a4468984e216f8530a3ae
 
         private Image Arrow => GetComponentInChildren<Image>(true);
 
-        private static Transform Camera => InputAdapter.Instance.PlayerController.Nodes.Head.Transform;
+        private static Transform PlayerCamera => InputAdapter.Instance.PlayerController.Nodes.Head.Transform;
 
         public void TurnOn() => Arrow.gameObject.SetActive(true);
 
@@ -28,7 +28,7 @@ namespace Varwin.Types.TargetIndicator_bde9c98a1f8a4468984e216f8530a3ae
             _target = target is GameObject gameObject ? gameObject.transform : ((MonoBehaviour)target).transform;
         }
 
-        public bool IsCameraSeeTarget() => _target && Camera.InverseTransformPoint(_target.position).z > 0f;
+        public bool IsCameraSeeTarget() => _target && PlayerCamera.InverseTransformPoint(_target.position).z > 0f;
 
         private void Update()
         {
@@ -37,7 +37,7 @@ namespace Varwin.Types.TargetIndicator_bde9c98a1f8a4468984e216f8530a3ae
                 return;
             }
 
-            var direction = Camera.InverseTransformPoint(_target.position);
+            var direction = PlayerCamera.InverseTransformPoint(_target.position);
             Arrow.transform.localRotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(-direction.x, direction.y) * Mathf.Rad2Deg);
         }
     }
