@@ -33,6 +33,10 @@ namespace Varwin
 
         protected override IEnumerator PrepareScene()
         {
+            yield return StartCoroutine(InitializeVariables());
+            yield return StartCoroutine(SetText());
+            yield return StartCoroutine(er());
+            yield return StartCoroutine(en());
             yield return null;
         }
 
@@ -66,19 +70,14 @@ namespace Varwin
             FINISh.ValueChanged += OnValueChanged__FINISh;
             Podschyot_naidennikh_tsitat.ValueChanged +=
                 OnValueChanged__Podschyot_naidennikh_tsitat;
-            StartCoroutine(RightTriggerPressHandler());
-            StartCoroutine(LeftTriggerPressHandler());
-            StartCoroutine(KeyboardKeyFHandler());
-            StartCoroutine(KeyboardKeyEnterHandler());
-            StartCoroutine(KeyboardKeyWHandler());
-            StartCoroutine(KeyboardKeySHandler());
-            StartCoroutine(KeyboardKeyAHandler());
-            StartCoroutine(KeyboardKeyDHandler());
-            StartCoroutine(KeyboardKeyQHandler());
-            StartCoroutine(KeyboardKeyEHandler());
-            StartCoroutine(KeyboardKeyWheelUpDownHandler());
-            StartCoroutine(ObjectGrabbedHandler());
-            StartCoroutine(ObjectUngrabbedHandler());
+            StartCoroutine(RunTimer());
+            StartCoroutine(SceneLogobjectStart());
+            StartCoroutine(BlinkLight());
+            StartCoroutine(BlinkIndicatorRoutine());
+            StartCoroutine(CollectorTeleportRoutine());
+            StartCoroutine(START_0(0));
+            StartCoroutine(START_6(0));
+            StartCoroutine(START_Update_7(0));
         }
     }
 }

@@ -16,6 +16,8 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public bool detectCollisions { get; set; } = true;
+        public bool useGravity { get; set; } = true;
+        public bool isKinematic { get; set; }
     }
 
     public class Joint : Component

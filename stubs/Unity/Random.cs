@@ -8,5 +8,7 @@ namespace UnityEngine
         // min included, max excluded
         public static int Range(int minInclusive, int maxExclusive) =>
             maxExclusive <= minInclusive ? minInclusive : _random.Next(minInclusive, maxExclusive);
+
+        public static float value => (float)_random.NextDouble();
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's renderers, camera, canvas and UI image. Nothing is drawn: a renderer has local
+// Stand-in for Unity's renderers, camera, light, canvas and UI image. Nothing is drawn: a renderer has local
 // bounds (a unit cube unless set) that its transform places in the world, and a rect transform has a size.
 
 namespace UnityEngine
@@ -29,6 +29,11 @@ namespace UnityEngine
     public class SkinnedMeshRenderer : Renderer
     {
         public Transform rootBone { get; set; }
+    }
+
+    public class Light : Behaviour
+    {
+        public Color color { get; set; } = new Color(1f, 1f, 1f);
     }
 
     public class Camera : Behaviour
@@ -110,3 +115,8 @@ namespace UnityEngine.UI
     {
     }
 }
+
+// Imported by scene logic, nothing used from them; C# needs a type for a namespace to exist.
+namespace UnityEngine.AI { internal static class Namespace { } }
+namespace UnityEngine.EventSystems { internal static class Namespace { } }
+namespace UnityEngine.Rendering { internal static class Namespace { } }

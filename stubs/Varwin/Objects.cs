@@ -42,6 +42,13 @@ namespace Varwin
 
         public GameObject GetGameObject() => _gameObject;
 
+        // A behaviour of the object, added the first time logic asks for it.
+        public T GetBehaviour<T>() where T : Component => _gameObject.GetComponent<T>() ?? _gameObject.AddComponent<T>();
+
+        public void Activate() => _gameObject.SetActive(true);
+        public void Deactivate() => _gameObject.SetActive(false);
+        public bool IsActive() => _gameObject.activeInHierarchy;
+
         // Throws for an object that is not a Varwin object.
         public string GetName() => _gameObject.GetComponent<VarwinObjectDescriptor>().name;
 
@@ -127,8 +134,12 @@ namespace Varwin
 
             descriptor.Id = id;
             descriptor.Wrapper = (T)Activator.CreateInstance(typeof(T), new object[] { gameObject });
+            Spawned[id] = descriptor.Wrapper;
             return (T)descriptor.Wrapper;
         }
+
+        // The spawned objects by id, which scene logic reaches through its collection.
+        internal static readonly Dictionary<int, Wrapper> Spawned = new Dictionary<int, Wrapper>();
     }
 
     public class LocalizationString

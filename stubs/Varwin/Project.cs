@@ -44,7 +44,21 @@ namespace Varwin
             }
         }
 
-        public static PlatformMode PlatformMode { get; set; } = PlatformMode.Desktop;
+        private static PlatformMode _platformMode = PlatformMode.Desktop;
+
+        // Changing the platform tells the scene logic.
+        public static PlatformMode PlatformMode
+        {
+            get => _platformMode;
+            set
+            {
+                _platformMode = value;
+                foreach (var logic in Object.FindObjectsOfType<SceneLogic>())
+                {
+                    logic.PlatformModeChanged(value);
+                }
+            }
+        }
         public static bool IsPlayMode => GameMode == GameMode.Preview || GameMode == GameMode.View;
         public static bool IsDesktopEditor => GameMode == GameMode.Edit && PlatformMode == PlatformMode.Desktop;
     }

@@ -15,7 +15,7 @@ using Object = System.Object;
 //----------
 namespace Varwin
 {
-	public class LogicOfScene122 : SceneLogic
+	public partial class LogicOfScene122 : SceneLogic
 	{
 		private IEnumerator BlinkIndicatorRoutine() 
 		{
