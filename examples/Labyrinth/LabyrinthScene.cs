@@ -58,11 +58,14 @@ namespace LabyrinthExample
                 scene.Add<Wrapper>(id, id.ToString());
             }
 
+            scene[960].transform.position = new Vector3(-4, 0, 0);
             scene[1053].transform.localScale = Vector3.one * 0.5f;
             scene[1619].transform.position = new Vector3(0, 0, 50);
             scene[1633].transform.position = new Vector3(3, 0, 0);
             scene[1657].transform.position = new Vector3(10, 0, 10);
-            scene[1720].AddComponent<Rigidbody>().isKinematic = true;
+            var body = scene[1720].AddComponent<Rigidbody>();
+            body.isKinematic = true;
+            body.useGravity = false;
             scene[1729].transform.position = new Vector3(0, 1, 0);
             foreach (int id in new[] { 1297, 1533 })
             {
@@ -132,15 +135,18 @@ namespace LabyrinthExample
 
         public GameObject Named(string name) => _objects.Values.First(x => x.name == name);
 
-        public void Touch(GameObject target)
+        // A touch or use held for the given seconds.
+        public void Touch(GameObject target, float hold = 0f)
         {
             Hand.TouchStart(target);
+            FrameLoop.Run(hold);
             Hand.TouchEnd(target);
         }
 
-        public void Use(GameObject target)
+        public void Use(GameObject target, float hold = 0f)
         {
             Hand.UseStart(target);
+            FrameLoop.Run(hold);
             Hand.UseEnd(target);
         }
 
