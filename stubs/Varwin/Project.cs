@@ -59,6 +59,7 @@ namespace Varwin
                 }
             }
         }
+
         public static bool IsPlayMode => GameMode == GameMode.Preview || GameMode == GameMode.View;
         public static bool IsDesktopEditor => GameMode == GameMode.Edit && PlatformMode == PlatformMode.Desktop;
     }
