@@ -127,8 +127,6 @@ namespace Varwin.Core.Behaviours.ConstructorLib
 
         public enum RotationToObjectAroundAxis
         {
-            AboutX,
-            AboutY,
             AboutZ
         }
 
@@ -152,24 +150,12 @@ namespace Varwin.Core.Behaviours.ConstructorLib
             }
         }
 
-        // Turns the object about the axis only, so that its forward (its up, about Z) points at the target.
+        // Turns the object about Z only, so that its up points at the target.
         public void RotateToObjectAtAxis(Wrapper target, RotationToObjectAroundAxis axis)
         {
             var way = target.GetGameObject().transform.position - transform.position;
             var euler = transform.eulerAngles;
-            switch (axis)
-            {
-                case RotationToObjectAroundAxis.AboutX:
-                    euler.x = Mathf.Atan2(-way.y, way.z) * Mathf.Rad2Deg;
-                    break;
-                case RotationToObjectAroundAxis.AboutY:
-                    euler.y = Mathf.Atan2(way.x, way.z) * Mathf.Rad2Deg;
-                    break;
-                default:
-                    euler.z = Mathf.Atan2(-way.x, way.y) * Mathf.Rad2Deg;
-                    break;
-            }
-
+            euler.z = Mathf.Atan2(-way.x, way.y) * Mathf.Rad2Deg;
             transform.rotation = Quaternion.Euler(euler);
         }
 

@@ -10,8 +10,7 @@ namespace Varwin
 {
     public static class VCompare
     {
-        public static bool NotEmpty(object value) =>
-            value is bool flag ? flag : value is string text ? text.Length > 0 : value is ICollection list ? list.Count > 0 : value != null;
+        public static bool NotEmpty(object value) => value is bool flag ? flag : value != null;
 
         public static new bool Equals(object a, object b) => IsNumber(a) && IsNumber(b) ? VMath.ToNumber(a) == VMath.ToNumber(b) : object.Equals(a, b);
         public static bool Less(object a, object b) => VMath.ToNumber(a) < VMath.ToNumber(b);
