@@ -37,6 +37,8 @@ namespace Varwin
             yield return StartCoroutine(SetText());
             yield return StartCoroutine(er());
             yield return StartCoroutine(en());
+            yield return StartCoroutine(ev());
+            yield return StartCoroutine(eq());
             yield return null;
         }
 

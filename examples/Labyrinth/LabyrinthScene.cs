@@ -30,7 +30,7 @@ namespace LabyrinthExample
         public static readonly int[] Pictures = { 1865, 1867, 1869, 1871, 1873 };
         private static readonly int[] Plain = { 960, 1032, 1053, 1060, 1284, 1296, 1300, 1303, 1527, 1532, 1617, 1618, 1619, 1630, 1633,
             1657, 1664, 1665, 1667, 1717, 1720, 1729, 1734, 1742, 1786, 1795, 1828, 1874, 1904, 1906, 1970, 1975, 1997, 1999, 2001 };
-        private static readonly int[] Hidden = { 1300, 1629, 1716, 1717, 1904, 1906, 1997, 1999, 2001 };
+        private static readonly int[] Hidden = { 1300, 1629, 1716, 1717, 1904, 1906 };
 
         private readonly Dictionary<int, GameObject> _objects = new Dictionary<int, GameObject>();
 

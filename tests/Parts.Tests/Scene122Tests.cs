@@ -53,6 +53,10 @@ namespace Parts.Tests
             Assert.Equal(61, ((System.Collections.IList)Variable("Tsitati")).Count);
             Assert.Equal(3, ((WrapperGroup)Variable("Zvuki_labirinta")).Count);
             Assert.Equal(15, ((WrapperGroup)Variable("zoni_zvukov_labirinta")).Count);
+            Assert.False(Shown(1997) || Shown(1999) || Shown(2001));
+            float turn = _scene[1664].transform.eulerAngles.y;
+            FrameLoop.Run(2f);
+            Assert.Equal(turn + 30f, _scene[1664].transform.eulerAngles.y, 1);
         }
 
         [Fact]
@@ -180,7 +184,7 @@ namespace Parts.Tests
         }
 
         [Fact]
-        public void DoorAfter120SecondsWithTheTwentiethQuoteFoundShowsOnlyTheQuotesReward()
+        public void DoorAfter120SecondsShowsTheQuotesRewardOnlyWhenAllTwentyQuotesWereFound()
         {
             FrameLoop.Reset();
             _scene = LabyrinthScene.Build(20);
@@ -189,6 +193,15 @@ namespace Parts.Tests
             RunUntilTimer(120);
             _scene.Use(_scene[1532]);
             FrameLoop.Step();
+            Assert.False(Shown(1997) || Shown(2001));
+            foreach (var quote in _scene.Children(1060).Take(19))
+            {
+                _scene.Touch(quote);
+            }
+
+            _scene.Use(_scene[1532]);
+            FrameLoop.Step();
+            Assert.Equal("Поглощено высказываний: 20 / 20", Panel(1985));
             Assert.False(Shown(1997));
             Assert.True(Shown(2001));
         }
@@ -206,7 +219,7 @@ namespace Parts.Tests
         }
 
         [Fact]
-        public void S9_GrabbedObjectFallsFreelyAndReturnsFourSecondsAfterRelease()
+        public void S9_GrabbedObjectHasGravityAndIsNotKinematic_FourSecondsAfterReleaseItIsBackAt1633()
         {
             var body = _scene[1720].GetComponent<Rigidbody>();
             _scene.Grab(_scene[1720]);

@@ -61,14 +61,14 @@ namespace Varwin
                 }
             }
             logger.Log("eh5K^eZbI5.%)MYO],-O");
-            if (VCompare.NotEmpty(VCompare.Equals((schyotchik_dlya_poiska_tsitati.Value), 20)))
+            if (VCompare.NotEmpty(VCompare.Equals((Podschyot_naidennikh_tsitat.Value), 20)))
             {
                 logger.Log("Kf)fhWZ=p$R}H;Q}O(pl");
                 Collection.Get(2001).Activate();
             }
             else
             {
-                if (VCompare.NotEmpty(VCompare.Less((schyotchik_dlya_poiska_tsitati.Value), 20)))
+                if (VCompare.NotEmpty(VCompare.Less((Podschyot_naidennikh_tsitat.Value), 20)))
                 {
                     logger.Log("+?IH]Ar0+PCAhJnmoMoR");
                     Collection.Get(2001).Deactivate();
