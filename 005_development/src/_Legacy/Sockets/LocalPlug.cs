@@ -19,7 +19,11 @@ namespace SupportLibrary.LocalSockets
             get
             {
                 var root = transform.root.gameObject;
-                return root.GetComponent<ParentConstraint>() ?? root.AddComponent<ParentConstraint>();
+                var parentConstraint = root.GetComponent<ParentConstraint>();
+                if (parentConstraint == null)
+                    parentConstraint = root.AddComponent<ParentConstraint>();
+
+                return parentConstraint;
             }
         }
     }
