@@ -206,6 +206,8 @@ namespace UnityEngine
             return default;
         }
 
+        // As Unity does, every behaviour of the destroyed objects gets its OnDisable and OnDestroy while its sibling
+        // components are still there; then they go.
         internal override void DestroyNow()
         {
             if (IsDestroyed)
@@ -213,14 +215,30 @@ namespace UnityEngine
                 return;
             }
 
+            var behaviours = GetComponentsInChildren<MonoBehaviour>(true);
+            foreach (var behaviour in behaviours)
+            {
+                behaviour.Deactivate(stopCoroutines: true);
+            }
+
+            foreach (var behaviour in behaviours)
+            {
+                behaviour.Destroyed();
+            }
+
+            Remove();
+        }
+
+        private void Remove()
+        {
             foreach (var child in transform.Cast<Transform>().ToList())
             {
-                child.gameObject.DestroyNow();
+                child.gameObject.Remove();
             }
 
             foreach (var component in Components.ToList())
             {
-                component.DestroyNow();
+                component.Remove();
             }
 
             IsDestroyed = true;
@@ -300,6 +318,11 @@ namespace UnityEngine
                 behaviour.Destroyed();
             }
 
+            Remove();
+        }
+
+        internal void Remove()
+        {
             gameObject.Components.Remove(this);
             IsDestroyed = true;
         }
