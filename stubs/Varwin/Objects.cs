@@ -10,7 +10,6 @@ namespace Varwin.Public
 {
     public class VarwinObjectDescriptor : MonoBehaviour
     {
-        public int Id { get; internal set; }
         public Wrapper Wrapper { get; internal set; }
         public LocalizationDictionary DisplayNames { get; set; } = new LocalizationDictionary();
 
@@ -132,7 +131,6 @@ namespace Varwin
                 gameObject.AddComponent<VarwinObject>();
             }
 
-            descriptor.Id = id;
             descriptor.Wrapper = (T)Activator.CreateInstance(typeof(T), new object[] { gameObject });
             Spawned[id] = descriptor.Wrapper;
             return (T)descriptor.Wrapper;
