@@ -149,18 +149,21 @@ namespace Parts.Tests
             Assert.Same(nodes.Head.Transform, XRUtils.GetNodeTransform(XRNode.Head));
             Assert.Throws<ArgumentOutOfRangeException>(() => XRUtils.GetNodeTransform((XRNode)0));
 
-            var modelShown = Run(XRUtils.WaitForHandNodeGameObjectPresence(XRNode.RightHand));
-            var handShown = false;
+            bool modelShown = false, handShown = false;
+            Run(Wait(XRUtils.WaitForHandNodeGameObjectPresence(XRNode.RightHand), () => modelShown = true));
             nodes.LeftHand.Transform.gameObject.SetActive(false);
             Run(Wait(XRUtils.WaitForHandNodeHandGameObjectPresence(XRNode.LeftHand), () => handShown = true));
             Assert.Null(XRUtils.GetHandRootBone(XRNode.RightHand));
+            FrameLoop.Step();
+            Assert.False(modelShown || handShown);
 
             var model = Placed("HandModel", Vector3.zero, nodes.RightHand.Transform).AddComponent<SkinnedMeshRenderer>();
             model.rootBone = Placed("Wrist", Vector3.zero, model.transform).transform;
             nodes.LeftHand.Transform.gameObject.SetActive(true);
             FrameLoop.Step();
             Assert.Same(model.rootBone, XRUtils.GetHandRootBone(XRNode.RightHand));
-            Assert.True(handShown);
+            FrameLoop.Step();
+            Assert.True(handShown && modelShown);
         }
 
         private static IEnumerator Wait(IEnumerator routine, Action then)
