@@ -192,6 +192,17 @@ namespace Parts.Tests
         }
 
         [Fact]
+        public void NetworkBotOnTheServerSendsItsJumpAndLanding()
+        {
+            var (server, sent) = NetworkBot(true, 0f);
+            server.Jump();
+            FrameLoop.Step();
+            Assert.True(sent.Jumping.Value);
+            FrameLoop.Run(1f);
+            Assert.False(sent.Jumping.Value);
+        }
+
+        [Fact]
         public void WrapperFinderFindsChildrenParentsAndRootsByName()
         {
             var room = Spawner.Spawn<Wrapper>(Placed("Room"), 1);

@@ -62,10 +62,12 @@ namespace Varwin.Types.SKHumanoidBot_18f3e676d54141b0919f5795d6513bb4
             {
                 Rotation.Value = _humanoidBot.Rotation;
             }
+            Jumping.Value = _humanoidBot.Jumping;
         }
 
         public override void OnDestroy()
         {
+            base.OnDestroy();
             if (IsServer)
             {
                 return;
