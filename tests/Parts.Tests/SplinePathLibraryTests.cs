@@ -86,6 +86,16 @@ namespace Parts.Tests
             Assert.Equal(1f, path.Evaluate(1f).SpeedModifier, 3);
         }
 
+        [Fact]
+        public void TraversalCarriesAStepPastACornerOntoTheNextSegment()
+        {
+            var points = new TransformListTraversable(Points(Vector3.zero, Vector3.forward, new Vector3(1, 0, 1),
+                new Vector3(1, 0, 2), new Vector3(2, 0, 2)));
+            Assert.Equal(new Vector3(0, 0, 0.75f), points.Next(0.75f));
+            Assert.Equal(new Vector3(0.25f, 0, 1), points.Next(0.5f));
+            Assert.Equal(new Vector3(1.25f, 0, 2), points.Next(2f));
+        }
+
         private static SplineTransform Closest(SplinePathContainer path, Vector3 point) =>
             path.Path.OrderBy(p => (p.Position - point).magnitude).First();
 

@@ -51,8 +51,9 @@ namespace SplinePathLibrary
                     _end = _points[_index].TargetPosition;
                     _index++;
                     _direction = (_end - _start).normalized;
-                    _pos += _direction * remainder;
-                    dist = (_end - _pos).magnitude;
+                    _pos = _start;
+                    _prevDist = (_end - _pos).magnitude;
+                    return Next(remainder);
                 }
                 else
                 {
