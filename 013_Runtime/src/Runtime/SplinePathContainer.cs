@@ -272,6 +272,7 @@ namespace SplinePathLibrary
                 prevSwing = point.SwingRotation;
                 prevRotation = path[nextPathIndex].CameraRotation;
                 prevSpeedMod = path[nextPathIndex].SpeedModifier;
+                prevTarget = point.TargetGameObject;
             }
 
             Debug.Assert(currentPathIndex == path.Count);
@@ -307,7 +308,7 @@ namespace SplinePathLibrary
                 return path.Count - 1;
             }
 
-            return i + start;
+            return i + start - 1;
         }
     }
 }
