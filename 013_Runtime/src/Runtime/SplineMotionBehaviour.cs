@@ -12,7 +12,7 @@ namespace SplinePathLibrary
 
         public IEnumerator MoveForTime(float time, bool useCameraRotation)
         {
-            if (time <= 0f || PathContainer == null)
+            if (time <= 0f || PathContainer == null || PathContainer.Path.Count == 0)
             {
                 yield break;
             }
