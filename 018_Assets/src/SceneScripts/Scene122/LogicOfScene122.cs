@@ -242,9 +242,9 @@ namespace Varwin
                 __logger.Log("xw~-1yFl5-k~*$#|zHDL");
                     vibor_vikhoda.Value = VMath.RandomInt(1, Spisok_vikhodov.Value.Count);
                 __logger.Log("qA7Nvc`{;5)N@|cY,gVS");
-                    Tochka_vikhoda.Value = VList.GetItem(Spisok_vikhodov.Value, vibor_vikhoda.Value + 1, false);
+                    Tochka_vikhoda.Value = VList.GetItem(Spisok_vikhodov.Value, vibor_vikhoda.Value - 1, false);
                 __logger.Log(";Q[+@**Q24Suy_(.Vj+o");
-                    Tochka_vikhoda_KARTA.Value = VList.GetItem(Spisok_vikhodov_KARTA.Value, vibor_vikhoda.Value + 1, false);
+                    Tochka_vikhoda_KARTA.Value = VList.GetItem(Spisok_vikhodov_KARTA.Value, vibor_vikhoda.Value - 1, false);
                 __logger.Log("lGBhp4c(W~C,2Wi2wYYj");
                     Collection.Get(1284).GetBehaviour<MotionBehaviour>().TeleportTo(Tochka_vikhoda.Value);
             BlocklyLogger.ExitScope(__logger);
