@@ -50,7 +50,7 @@ namespace Parts.Tests
             Assert.Equal(3, quotes.Distinct().Count(x => !string.IsNullOrEmpty(x)));
             Assert.Equal(quotes, Enumerable.Range(0, 3).Select(i => Text(1667, i).Text));
             Assert.All(_scene.Children(1667), x => Assert.False(x.activeSelf));
-            Assert.Equal(61, ((System.Collections.IList)Variable("Tsitati")).Count);
+            Assert.Equal(63, ((System.Collections.IList)Variable("Tsitati")).Count);
             Assert.Equal(3, ((WrapperGroup)Variable("Zvuki_labirinta")).Count);
             Assert.Equal(15, ((WrapperGroup)Variable("zoni_zvukov_labirinta")).Count);
             Assert.False(Shown(1997) || Shown(1999) || Shown(2001));
