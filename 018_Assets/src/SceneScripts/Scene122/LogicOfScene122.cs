@@ -94,9 +94,11 @@ namespace Varwin
                             "Осознание времени, потраченного впустую, может быть тяжелым бременем на пути к самосовершенствованию",
                             "Самое страшное осознание — это осознание бессмысленности всего сущего",
                             "Осознание - это ключ к преодолению любых препятствий и достижению высот успеха",
-                            "Только осознав свои ошибки, можно начать путь к самосовершенствованию.\"\n\"Чем глубже твоё осознание, тем яснее становится твоя жизнь",
+                            "Только осознав свои ошибки, можно начать путь к самосовершенствованию.",
+                            "Чем глубже твоё осознание, тем яснее становится твоя жизнь",
                             "Осознание своих целей и мечтаний помогает двигаться к ним с уверенностью и настойчивостью",
-                            "Истинное счастье приходит к тем, кто осознает и ценит то, что имеет.\"\n\"Осознание важности момента делает жизнь насыщенной и яркой",
+                            "Истинное счастье приходит к тем, кто осознает и ценит то, что имеет.",
+                            "Осознание важности момента делает жизнь насыщенной и яркой",
                             "Принимай решения осознанно, чтобы их результаты были более благоприятными",
                             "Осознание своих эмоций поможет контролировать их и не дать им управлять тобой",
                             "Познание себя - первый шаг к саморазвитию и самопознанию",
@@ -242,9 +244,9 @@ namespace Varwin
                 __logger.Log("xw~-1yFl5-k~*$#|zHDL");
                     vibor_vikhoda.Value = VMath.RandomInt(1, Spisok_vikhodov.Value.Count);
                 __logger.Log("qA7Nvc`{;5)N@|cY,gVS");
-                    Tochka_vikhoda.Value = VList.GetItem(Spisok_vikhodov.Value, vibor_vikhoda.Value + 1, false);
+                    Tochka_vikhoda.Value = VList.GetItem(Spisok_vikhodov.Value, vibor_vikhoda.Value - 1, false);
                 __logger.Log(";Q[+@**Q24Suy_(.Vj+o");
-                    Tochka_vikhoda_KARTA.Value = VList.GetItem(Spisok_vikhodov_KARTA.Value, vibor_vikhoda.Value + 1, false);
+                    Tochka_vikhoda_KARTA.Value = VList.GetItem(Spisok_vikhodov_KARTA.Value, vibor_vikhoda.Value - 1, false);
                 __logger.Log("lGBhp4c(W~C,2Wi2wYYj");
                     Collection.Get(1284).GetBehaviour<MotionBehaviour>().TeleportTo(Tochka_vikhoda.Value);
             BlocklyLogger.ExitScope(__logger);
