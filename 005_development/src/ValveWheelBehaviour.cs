@@ -44,7 +44,8 @@ namespace SupportLibrary
         private void Awake()
         {
             _thisTransform = transform;
-            _kernelStartLocalPosition = WheelKernel.localPosition;
+            if (WheelKernel)
+                _kernelStartLocalPosition = WheelKernel.localPosition;
             Reset();
         }
         
@@ -74,12 +75,12 @@ namespace SupportLibrary
                 newWheelAngle = Mathf.Clamp(newWheelAngle, 0, maximalAngle);
             }
             
-            if (newWheelAngle <= ExtremeAngleDetectionThreshold && angle<0)
+            if (NumberOfTurns > 0 && newWheelAngle <= ExtremeAngleDetectionThreshold && angle<0)
             {
                 OnReachedLeft?.Invoke();
             }
 
-            if (newWheelAngle >= maximalAngle - ExtremeAngleDetectionThreshold && angle>0)
+            if (NumberOfTurns > 0 && newWheelAngle >= maximalAngle - ExtremeAngleDetectionThreshold && angle>0)
             {
                 OnReachedRight?.Invoke();
             }
@@ -137,13 +138,14 @@ namespace SupportLibrary
 
         private float GetMaximalAngle()
         {
-            return 360.0f * NumberOfTurns;
+            // An unlimited wheel (no turns set) counts its value in turns.
+            return 360.0f * Mathf.Max(NumberOfTurns, 1);
         }
 
         private void SetKernelPosition()
         {
             if (WheelKernel)
-                WheelKernel.localPosition = _kernelStartLocalPosition + KernelAxis * (CurrentValue * KernelStep * NumberOfTurns);
+                WheelKernel.localPosition = _kernelStartLocalPosition + KernelAxis * (CurrentWheelAngle / 360.0f * KernelStep);
         }
     }
 }

@@ -139,6 +139,25 @@ namespace Parts.Tests
         }
 
         [Fact]
+        public void SliderHeldBeyondAnEndStaysThereAndSaysSoOnce()
+        {
+            var slider = Slider(SliderHandleBehaviour.SliderType.Free);
+            int min = 0, max = 0;
+            slider.OnMinValueReached.AddListener(() => min++);
+            slider.OnMaxValueReached.AddListener(() => max++);
+            RightHand.Transform.position = Vector3.zero;
+            RightHand.Controller.Grab(slider.gameObject);
+
+            MoveHandTo(new Vector3(0.5f, 0f, 0f));
+            MoveHandTo(new Vector3(-0.5f, 0f, 0f));
+            MoveHandTo(new Vector3(-0.6f, 0f, 0f));
+            Assert.Equal(0f, slider.HandleVisual.position.x, 4);
+            MoveHandTo(new Vector3(1.5f, 0f, 0f));
+            MoveHandTo(new Vector3(1.6f, 0f, 0f));
+            Assert.Equal((1, 1), (min, max));
+        }
+
+        [Fact]
         public void SteppedSliderSnapsDownToItsStepAndToTheEndsNearThem()
         {
             var slider = Slider(SliderHandleBehaviour.SliderType.Step);
@@ -205,6 +224,23 @@ namespace Parts.Tests
             TurnHand(-10);
             Assert.Equal(0f, valve.CurrentWheelAngle, 2);
             Assert.True(left > 0);
+        }
+
+        [Fact]
+        public void UnlimitedValveWheelCountsItsTurnsAndReachesNoEnd()
+        {
+            var valve = Valve();
+            valve.NumberOfTurns = 0;
+            var values = new List<float>();
+            valve.OnValueChanged.AddListener(values.Add);
+            valve.OnReachedRight.AddListener(() => values.Add(-1f));
+
+            TurnHand(5);
+            Assert.Equal(450f, valve.CurrentWheelAngle, 2);
+            Assert.Equal(1.25f, valve.CurrentValue, 4);
+            Assert.Equal(0.0125f, valve.WheelKernel.localPosition.z, 5);
+            Assert.Equal(1.25f, values[^1], 4);
+            Assert.DoesNotContain(-1f, values);
         }
 
         [Fact]

@@ -33,6 +33,7 @@ namespace SupportLibrary
         private Transform _thisTransform;
         private bool _isGrabbing;
         private float _currentValue;
+        private float _lastValue = -1f; // the value last set, so that an edge is told once on reaching it
 
         public float CurrentValue
         {
@@ -55,15 +56,16 @@ namespace SupportLibrary
 
             var newValue = SliderVariant == SliderType.Free ? value : GetNearestStepValue(value);
             
-            if (Math.Abs(newValue - 1f) <= _edgeDetectionThreshold)
+            if (Math.Abs(newValue - 1f) <= _edgeDetectionThreshold && Math.Abs(_lastValue - 1f) > _edgeDetectionThreshold)
             {
                 OnMaxValueReached?.Invoke();
             }
-            else if (Math.Abs(newValue) <= _edgeDetectionThreshold)
+            else if (Math.Abs(newValue) <= _edgeDetectionThreshold && Math.Abs(_lastValue) > _edgeDetectionThreshold)
             {
                 OnMinValueReached?.Invoke();
             }
             
+            _lastValue = newValue;
             OnValueChanged?.Invoke(newValue);
 
             var minTransformPos = MinAnchor.position;
@@ -90,7 +92,7 @@ namespace SupportLibrary
             var maxTransformPos = MaxAnchor.position;
             var projectedPosition = Vector3.Project(_thisTransform.position - minTransformPos,
                 maxTransformPos - minTransformPos) + minTransformPos;
-            _currentValue = Vector3.Distance(minTransformPos, projectedPosition) /
+            _currentValue = Vector3.Dot(projectedPosition - minTransformPos, (maxTransformPos - minTransformPos).normalized) /
                             Vector3.Distance(minTransformPos, maxTransformPos);
 
             SetSliderValue(_currentValue);
