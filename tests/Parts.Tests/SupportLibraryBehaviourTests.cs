@@ -113,12 +113,13 @@ namespace Parts.Tests
             audio.Play("horn");
             FrameLoop.Run(0.5f);
             audio.TogglePause();
+            FrameLoop.Step();
             Assert.False(audio.AudioSource.isPlaying);
             audio.TogglePause();
             FrameLoop.Run(0.4f);
             Assert.True(audio.AudioSource.isPlaying);
             FrameLoop.Run(0.2f);
-            Assert.Equal("horn", ended.Last());
+            Assert.Equal(new[] { "horn" }, ended);
 
             audio.PlayRandom();
             Assert.True(audio.AudioSource.isPlaying);
@@ -144,6 +145,8 @@ namespace Parts.Tests
             var part = Placed("Shade", Vector3.zero, root.transform);
             var highlight = part.AddComponent<HighlightBehaviour>();
             highlight.HighlightColor = new Color(1f, 0f, 0f);
+            var other = Placed("Base", Vector3.zero, root.transform).AddComponent<HighlightBehaviour>();
+            other.HighlightColor = new Color(0f, 0f, 1f);
             FrameLoop.Step();
             var own = part.GetComponent<Highlighter>();
 
@@ -154,9 +157,11 @@ namespace Parts.Tests
             Assert.False(own.IsEnabled);
 
             controllerHighlight.IsEnabled = false;
+            other.EnableHighlight();
             FrameLoop.Step();
             Assert.True(own.IsEnabled);
             Assert.Equal(new Color(1f, 0f, 0f), own.Config.OutlineColor);
+            Assert.Equal(new Color(0f, 0f, 1f), other.GetComponent<Highlighter>().Config.OutlineColor);
 
             highlight.DisableHighlight();
             FrameLoop.Step();

@@ -75,6 +75,7 @@ namespace SupportLibrary
             if (AudioSource.isPlaying)
             {
                 AudioSource.Pause();
+                _isPlaying = false; // a paused clip has not ended
             }
             else
             {
