@@ -50,7 +50,7 @@ namespace SupportLibrary
             var wrapper = value as Wrapper;
             dynamic gameObject = wrapper != null ? wrapper.GetGameObject() : value is GameObject ? value : null;
             
-            if (!gameObject) return default(T);
+            if (gameObject == null) return default(T);
             
             return typeof(T) == typeof(GameObject) ? gameObject : gameObject.GetComponent<T>();
         }

@@ -120,6 +120,7 @@ namespace Parts.Tests
             Assert.Same(body, TypesUtils.GetComponentFromDynamic<Rigidbody>(wrapper.GetGameObject()));
             Assert.Same(body, TypesUtils.GetComponentFromDynamic<Rigidbody>(body));
             Assert.Same(wrapper.GetGameObject(), TypesUtils.GetComponentFromDynamic<GameObject>(wrapper));
+            Assert.Null(TypesUtils.GetComponentFromDynamic<Rigidbody>(wrapper.GetGameObject().transform));
         }
 
         [Fact]
