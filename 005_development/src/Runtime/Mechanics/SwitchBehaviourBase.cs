@@ -33,7 +33,7 @@ namespace SupportLibrary
                     {
                         if (CurrentStateIndex == StatesCount - 1)
                         {
-                            CurrentStateIndex--;
+                            CurrentStateIndex = Math.Max(CurrentStateIndex - 1, 0);
                             _pingPongDirection = PingPongDirection.Backward;
                         }
                         else
@@ -46,7 +46,7 @@ namespace SupportLibrary
                         // ReSharper disable once MergeIntoPattern
                         if (CurrentStateIndex == 0)
                         {
-                            CurrentStateIndex++;
+                            CurrentStateIndex = Math.Min(CurrentStateIndex + 1, StatesCount - 1);
                             _pingPongDirection = PingPongDirection.Forward;
                         }
                         else

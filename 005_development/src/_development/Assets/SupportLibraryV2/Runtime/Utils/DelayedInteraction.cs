@@ -44,6 +44,7 @@ namespace SupportLibraryV2
         private void OnDisable()
         {
             StopAllCoroutines();
+            _interactionHandleRoutine = null;
         }
 
         public void OnTouchStart(TouchInteractionContext context) => StartInteraction(InteractionType.IsTouchable);
