@@ -93,12 +93,15 @@ namespace SupportLibraryLegacy.Tests
             (slider.MinAnchor, slider.MaxAnchor) = (Placed("Min").transform, Placed("Max", Vector3.right).transform);
             (slider.SliderVariant, slider.TotalSteps) = (SliderHandleBehaviour.SliderType.Step, 4);
             slider.OnMaxValueReached.AddListener(() => _reached++);
+            slider.CurrentValue = 0f; // before Start
             Grab(proxy, Vector3.zero);
 
             MoveHandTo(new Vector3(0.6f, 0.2f, 0f));
             Assert.Equal(0.5f, visual.position.x, 4);
             MoveHandTo(new Vector3(0.9f, 0f, 0f));
             Assert.Equal((1f, 1), (visual.position.x, _reached));
+            MoveHandTo(new Vector3(-0.3f, 0f, 0f));
+            Assert.Equal(0f, visual.position.x, 4);
             RightHand.Controller.ForceDropObject();
             Assert.Equal(visual.position, proxy.transform.position);
             slider.CurrentValue = 0.1f;

@@ -80,12 +80,12 @@ namespace SupportLibrary
             }
             
             
-            // Project handle position onto slider points line, convert projection distance to value factor
+            // Project handle position onto slider points line, convert signed projection distance to value factor
             var sliderLineStart = MinAnchor.position;
             var sliderLineEnd = MaxAnchor.position;
             var handlePosition = _thisTransform.position;
             var projection = Vector3.Project(handlePosition - sliderLineStart, sliderLineEnd - sliderLineStart) + sliderLineStart;
-            _currentValue = Vector3.Distance(sliderLineStart, projection) / Vector3.Distance(sliderLineStart, sliderLineEnd);
+            _currentValue = Mathf.Sign(Vector3.Dot(projection - sliderLineStart, sliderLineEnd - sliderLineStart)) * Vector3.Distance(sliderLineStart, projection) / Vector3.Distance(sliderLineStart, sliderLineEnd);
             SetSliderValue(_currentValue);
         }
 
@@ -102,14 +102,14 @@ namespace SupportLibrary
 
         private void ResetPosition()
         {
-            _thisTransform.position = _sliderHandleVisual.position;
-            _thisTransform.rotation = _sliderHandleVisual.rotation;
+            transform.position = _sliderHandleVisual.position;
+            transform.rotation = _sliderHandleVisual.rotation;
         }
 
         private float GetNearestStepValue(float value)
         {
             var totalPoints = 1 / TotalSteps;
-            var delta = value % totalPoints;
+            var delta = value - Mathf.Floor(value / totalPoints + 0.5f) * totalPoints;
 
             if (value >= 1 - delta)
             {
