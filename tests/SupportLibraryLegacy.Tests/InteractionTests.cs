@@ -132,6 +132,32 @@ namespace SupportLibraryLegacy.Tests
         }
 
         [Fact]
+        public void ValveOfNoTurnLimitTurnsOnWithFiniteValuesAndAValveNeedsNoKernel()
+        {
+            var bare = Inactive("Bare").AddComponent<ValveWheelBehaviour>();
+            bare.ValveWheelVisual = Placed("BareWheel", Vector3.up).transform;
+            bare.gameObject.SetActive(true);
+            Assert.Equal(Vector3.up, bare.transform.position);
+
+            var proxy = Inactive("Valve");
+            var valve = proxy.AddComponent<ValveWheelBehaviour>();
+            (valve.ValveWheelVisual, valve.WheelKernel) = (Placed("Wheel").transform, Placed("Kernel").transform);
+            (valve.Axis, valve.KernelAxis) = (Vector3.forward, Vector3.forward); // NumberOfTurns 0: no limit
+            valve.OnReachedRight.AddListener(() => _reached++);
+            var values = new List<float>();
+            valve.OnValueChanged.AddListener(values.Add);
+            Grab(proxy, Vector3.right);
+            for (var quarter = 1; quarter <= 5; quarter++)
+            {
+                MoveHandTo(Turned(90f * quarter, Vector3.forward, Vector3.right));
+            }
+
+            Assert.Equal(450f, valve.CurrentWheelAngle, 2);
+            Assert.Equal(1.25f, values.Last(), 3);
+            Assert.True(_reached == 0 && values.All(float.IsFinite) && valve.WheelKernel.localPosition == Vector3.zero);
+        }
+
+        [Fact]
         public void LimitedGrabbableKeepsItsTargetInReachAndReturnsIt()
         {
             var target = Placed("Target", new Vector3(0f, 0f, 0.45f), Placed("Parent").transform);

@@ -20,7 +20,7 @@ namespace SupportLibrary
         public UnityEvent OnReachedLeft;
         public UnityEvent<float> OnValueChanged;
         /// <summary>
-        /// Current value corresponding to wheel angle, from 0.0 to 1.0
+        /// Current value corresponding to wheel angle, from 0.0 to 1.0 (in turns when NumberOfTurns is 0)
         /// </summary>
         public float CurrentValue
         {
@@ -43,7 +43,7 @@ namespace SupportLibrary
         private void Awake()
         {
             _thisTransform = transform;
-            _kernelStartLocalPosition = WheelKernel.localPosition; 
+            _kernelStartLocalPosition = WheelKernel ? WheelKernel.localPosition : Vector3.zero; 
             
             Reset();
         }
@@ -72,11 +72,11 @@ namespace SupportLibrary
                 wheelAngle = Mathf.Clamp(wheelAngle, 0, maximalAngle);
             }
 
-            if (wheelAngle <= ExtremeAngleDetectionThreshold && angleDelta < 0.0f)
+            if (NumberOfTurns > 0 && wheelAngle <= ExtremeAngleDetectionThreshold && angleDelta < 0.0f)
             {
                 OnReachedLeft?.Invoke();
             }
-            if (wheelAngle >= maximalAngle - ExtremeAngleDetectionThreshold && angleDelta > 0.0f)
+            if (NumberOfTurns > 0 && wheelAngle >= maximalAngle - ExtremeAngleDetectionThreshold && angleDelta > 0.0f)
             {
                 OnReachedRight?.Invoke();
             }
@@ -134,7 +134,7 @@ namespace SupportLibrary
 
         float GetMaximalAngle()
         {
-            return 360.0f * NumberOfTurns;
+            return 360.0f * Mathf.Max(NumberOfTurns, 1);
         }
 
         void SetKernelPosition()
