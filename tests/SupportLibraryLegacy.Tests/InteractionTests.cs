@@ -176,10 +176,10 @@ namespace SupportLibraryLegacy.Tests
 
         private readonly List<int> _switched = new List<int>();
 
-        private GameObjectSwitchBehaviour Switch(SwitchControlMethod method, SwitchCycleBehaviour cycle)
+        private GameObjectSwitchBehaviour Switch(SwitchControlMethod method, SwitchCycleBehaviour cycle, int count = 3)
         {
             var switcher = Inactive("Switch").AddComponent<GameObjectSwitchBehaviour>();
-            switcher.States = new[] { "Off", "Low", "High" }.Select(n => Placed(n)).ToArray();
+            switcher.States = new[] { "Off", "Low", "High" }.Take(count).Select(n => Placed(n)).ToArray();
             SetField(switcher, "_switchControlMethod", method);
             SetField(switcher, "_switchCycleBehaviour", cycle);
             switcher.CanBeSwitched = true;
@@ -213,6 +213,21 @@ namespace SupportLibraryLegacy.Tests
             switcher.SetState(0);
             Assert.Equal(new[] { 1, 2, 1, 0, 1, 2 }, _switched);
             Assert.Equal(new[] { "Error: [SwitchBehaviourBase] Can't set state with index -1: index out of range" }, Logged);
+        }
+
+        [Fact]
+        public void RefusedSwitchKeepsItsIndexAndASingleStatePingPongStaysOnIt()
+        {
+            var switcher = Switch(SwitchControlMethod.OnUse, SwitchCycleBehaviour.Cycle);
+            switcher.CanBeSwitched = false;
+            RightHand.Controller.UseEnd(switcher.gameObject);
+            switcher.CanBeSwitched = true;
+            RightHand.Controller.UseEnd(switcher.gameObject);
+            var single = Switch(SwitchControlMethod.OnUse, SwitchCycleBehaviour.PingPong, 1);
+
+            Enumerable.Range(0, 3).ToList().ForEach(_ => RightHand.Controller.UseEnd(single.gameObject));
+            Assert.Equal(new[] { 1, 0, 0, 0 }, _switched);
+            Assert.Empty(Logged);
         }
 
         [Fact]

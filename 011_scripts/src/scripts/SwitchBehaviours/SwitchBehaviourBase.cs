@@ -22,6 +22,10 @@ namespace SupportLibrary
         public abstract void SetState(int stateIndex);
         private void SwitchState()
         {
+            if (!CanBeSwitched)
+            {
+                return;
+            }
             switch (_switchCycleBehaviour)
             {
                 case SwitchCycleBehaviour.Cycle:
@@ -54,6 +58,7 @@ namespace SupportLibrary
                                 break;
                         }
                     }
+                    CurrentStateIndex = Mathf.Clamp(CurrentStateIndex, 0, StatesCount - 1);
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
