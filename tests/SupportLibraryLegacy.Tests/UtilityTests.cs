@@ -69,7 +69,11 @@ namespace SupportLibraryLegacy.Tests
             audio.OnEndPlaying += _events.Add;
 
             audio.Play("horn");
-            FrameLoop.Run(1.1f);
+            FrameLoop.Run(0.5f);
+            audio.TogglePause();
+            FrameLoop.Run(0.5f);
+            audio.TogglePause();
+            FrameLoop.Run(0.6f);
             audio.Play("gong");
             Assert.Equal(new[] { "horn" }, _events);
             Assert.Equal(new[] { "Error: [AudioBehaviour]. Audio clip with name 'gong' not found!" }, Logged);

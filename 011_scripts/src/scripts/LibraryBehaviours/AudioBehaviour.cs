@@ -74,6 +74,7 @@ namespace SupportLibrary
             if (AudioSource.isPlaying)
             {
                 AudioSource.Pause();
+                _isPlaying = false; // paused, not ended
             }
             else
             {
