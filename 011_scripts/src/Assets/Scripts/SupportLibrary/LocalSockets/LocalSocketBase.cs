@@ -73,7 +73,7 @@ namespace SupportLibrary.LocalSockets
 
         public virtual void GrabEnd()
         {
-            if (ConnectedPoint != null && !ConnectedPoint.IsGrabbed)
+            if (ConnectedPoint == null || !ConnectedPoint.IsGrabbed)
             {
                 _grabTargetOverrider.IsGrabbed = false;
             }

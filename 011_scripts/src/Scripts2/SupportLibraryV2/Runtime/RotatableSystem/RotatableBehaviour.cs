@@ -73,7 +73,7 @@ namespace RotatableSystem
         {
             RotatorBehaviour rotatorBehaviour = other.GetComponentInParent<RotatorBehaviour>();
 
-            if (!rotatorBehaviour || !rotatorBehaviour.MatchKey(_key) || !rotatorBehaviour.InteractableObjectBehaviour.IsGrabbed || !_canScrew)
+            if (!rotatorBehaviour || !rotatorBehaviour.MatchKey(_key) || !rotatorBehaviour.InteractableObjectBehaviour.IsGrabbed || !_canScrew || IsBusy || (_plugPoint && _plugPoint.IsFree))
             {
                 return;
             }

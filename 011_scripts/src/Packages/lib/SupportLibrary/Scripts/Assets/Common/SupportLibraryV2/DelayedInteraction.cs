@@ -45,6 +45,7 @@ namespace SupportLibraryV2
         private void OnDisable()
         {
             StopAllCoroutines();
+            _interactionHandleRoutine = null;
         }
         
         public void OnTouchStart()
