@@ -93,12 +93,15 @@ namespace SupportLibraryLegacy.Tests
             (slider.MinAnchor, slider.MaxAnchor) = (Placed("Min").transform, Placed("Max", Vector3.right).transform);
             (slider.SliderVariant, slider.TotalSteps) = (SliderHandleBehaviour.SliderType.Step, 4);
             slider.OnMaxValueReached.AddListener(() => _reached++);
+            slider.CurrentValue = 0f; // before Start
             Grab(proxy, Vector3.zero);
 
             MoveHandTo(new Vector3(0.6f, 0.2f, 0f));
             Assert.Equal(0.5f, visual.position.x, 4);
             MoveHandTo(new Vector3(0.9f, 0f, 0f));
             Assert.Equal((1f, 1), (visual.position.x, _reached));
+            MoveHandTo(new Vector3(-0.3f, 0f, 0f));
+            Assert.Equal(0f, visual.position.x, 4);
             RightHand.Controller.ForceDropObject();
             Assert.Equal(visual.position, proxy.transform.position);
             slider.CurrentValue = 0.1f;
@@ -129,6 +132,32 @@ namespace SupportLibraryLegacy.Tests
         }
 
         [Fact]
+        public void ValveOfNoTurnLimitTurnsOnWithFiniteValuesAndAValveNeedsNoKernel()
+        {
+            var bare = Inactive("Bare").AddComponent<ValveWheelBehaviour>();
+            bare.ValveWheelVisual = Placed("BareWheel", Vector3.up).transform;
+            bare.gameObject.SetActive(true);
+            Assert.Equal(Vector3.up, bare.transform.position);
+
+            var proxy = Inactive("Valve");
+            var valve = proxy.AddComponent<ValveWheelBehaviour>();
+            (valve.ValveWheelVisual, valve.WheelKernel) = (Placed("Wheel").transform, Placed("Kernel").transform);
+            (valve.Axis, valve.KernelAxis) = (Vector3.forward, Vector3.forward); // NumberOfTurns 0: no limit
+            valve.OnReachedRight.AddListener(() => _reached++);
+            var values = new List<float>();
+            valve.OnValueChanged.AddListener(values.Add);
+            Grab(proxy, Vector3.right);
+            for (var quarter = 1; quarter <= 5; quarter++)
+            {
+                MoveHandTo(Turned(90f * quarter, Vector3.forward, Vector3.right));
+            }
+
+            Assert.Equal(450f, valve.CurrentWheelAngle, 2);
+            Assert.Equal(1.25f, values.Last(), 3);
+            Assert.True(_reached == 0 && values.All(float.IsFinite) && valve.WheelKernel.localPosition == Vector3.zero);
+        }
+
+        [Fact]
         public void LimitedGrabbableKeepsItsTargetInReachAndReturnsIt()
         {
             var target = Placed("Target", new Vector3(0f, 0f, 0.45f), Placed("Parent").transform);
@@ -147,10 +176,10 @@ namespace SupportLibraryLegacy.Tests
 
         private readonly List<int> _switched = new List<int>();
 
-        private GameObjectSwitchBehaviour Switch(SwitchControlMethod method, SwitchCycleBehaviour cycle)
+        private GameObjectSwitchBehaviour Switch(SwitchControlMethod method, SwitchCycleBehaviour cycle, int count = 3)
         {
             var switcher = Inactive("Switch").AddComponent<GameObjectSwitchBehaviour>();
-            switcher.States = new[] { "Off", "Low", "High" }.Select(n => Placed(n)).ToArray();
+            switcher.States = new[] { "Off", "Low", "High" }.Take(count).Select(n => Placed(n)).ToArray();
             SetField(switcher, "_switchControlMethod", method);
             SetField(switcher, "_switchCycleBehaviour", cycle);
             switcher.CanBeSwitched = true;
@@ -184,6 +213,21 @@ namespace SupportLibraryLegacy.Tests
             switcher.SetState(0);
             Assert.Equal(new[] { 1, 2, 1, 0, 1, 2 }, _switched);
             Assert.Equal(new[] { "Error: [SwitchBehaviourBase] Can't set state with index -1: index out of range" }, Logged);
+        }
+
+        [Fact]
+        public void RefusedSwitchKeepsItsIndexAndASingleStatePingPongStaysOnIt()
+        {
+            var switcher = Switch(SwitchControlMethod.OnUse, SwitchCycleBehaviour.Cycle);
+            switcher.CanBeSwitched = false;
+            RightHand.Controller.UseEnd(switcher.gameObject);
+            switcher.CanBeSwitched = true;
+            RightHand.Controller.UseEnd(switcher.gameObject);
+            var single = Switch(SwitchControlMethod.OnUse, SwitchCycleBehaviour.PingPong, 1);
+
+            Enumerable.Range(0, 3).ToList().ForEach(_ => RightHand.Controller.UseEnd(single.gameObject));
+            Assert.Equal(new[] { 1, 0, 0, 0 }, _switched);
+            Assert.Empty(Logged);
         }
 
         [Fact]
