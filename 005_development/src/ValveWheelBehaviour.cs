@@ -145,7 +145,7 @@ namespace SupportLibrary
         private void SetKernelPosition()
         {
             if (WheelKernel)
-                WheelKernel.localPosition = _kernelStartLocalPosition + KernelAxis * (CurrentWheelAngle / 360.0f * KernelStep);
+                WheelKernel.localPosition = _kernelStartLocalPosition + KernelAxis * (CurrentValue * KernelStep * NumberOfTurns);
         }
     }
 }

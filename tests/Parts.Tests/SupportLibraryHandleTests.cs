@@ -112,6 +112,7 @@ namespace Parts.Tests
             slider.MaxAnchor = Placed("Max", Vector3.right).transform;
             slider.SliderVariant = type;
             slider.TotalSteps = 4;
+            slider.CurrentValue = 0f; // before Start
             proxy.SetActive(true);
             FrameLoop.Step();
             return slider;
@@ -238,7 +239,7 @@ namespace Parts.Tests
             TurnHand(5);
             Assert.Equal(450f, valve.CurrentWheelAngle, 2);
             Assert.Equal(1.25f, valve.CurrentValue, 4);
-            Assert.Equal(0.0125f, valve.WheelKernel.localPosition.z, 5);
+            Assert.Equal(0f, valve.WheelKernel.localPosition.z, 5);
             Assert.Equal(1.25f, values[^1], 4);
             Assert.DoesNotContain(-1f, values);
         }

@@ -75,6 +75,9 @@ namespace Parts.Tests
             Assert.Empty(switched);
             Assert.Contains(Logged, e => e.Contains("index 3"));
             Assert.Equal(new[] { true, true, true }, switcher.States.Select(s => s.activeSelf));
+            switcher.CanBeSwitched = true;
+            RightHand.Controller.UseEnd(switcher.gameObject);
+            Assert.Equal(new[] { 1 }, switched);
         }
 
         [Fact]

@@ -23,6 +23,11 @@ namespace SupportLibrary
         
         private void SwitchState()
         {
+            if (!CanBeSwitched)
+            {
+                return;
+            }
+
             switch (_switchCycleBehaviour)
             {
                 case SwitchCycleBehaviour.Cycle:

@@ -78,7 +78,7 @@ namespace SupportLibrary.LocalSockets
 
         public virtual void GrabEnd()
         {
-            if (ConnectedPoint != null && !ConnectedPoint.IsGrabbed)
+            if (ConnectedPoint == null || !ConnectedPoint.IsGrabbed)
             {
                 _grabTargetOverrider.IsGrabbed = false;
             }

@@ -75,7 +75,7 @@ namespace RotatableSystem
             RotatorBehaviour rotatorBehaviour = other.GetComponentInParent<RotatorBehaviour>();
             if (!rotatorBehaviour || !rotatorBehaviour.MatchKey(_key) ||
                 !rotatorBehaviour.InteractableObjectBehaviour.IsGrabbed) return;
-            if (!_canScrew) return;
+            if (!_canScrew || IsBusy || (_plugPoint && _plugPoint.IsFree)) return;
             rotatorBehaviour.OnRotate(this, !IsScrewed);
             Toggle();
         }

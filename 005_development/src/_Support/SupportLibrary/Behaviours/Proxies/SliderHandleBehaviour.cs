@@ -113,14 +113,14 @@ namespace SupportLibrary
 
         private void ResetPosition()
         {
-            _thisTransform.position = _sliderHandleVisual.position;
-            _thisTransform.rotation = _sliderHandleVisual.rotation;
+            transform.position = _sliderHandleVisual.position;
+            transform.rotation = _sliderHandleVisual.rotation;
         }
 
         private float GetNearestStepValue(float value)
         {
             var step = 1 / TotalSteps;
-            var remainder = value % step;
+            var remainder = value - Mathf.Floor(value / step + 0.5f) * step;
 
             if (value >= 1 - remainder)
             {
