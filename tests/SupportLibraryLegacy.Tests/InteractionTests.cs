@@ -100,6 +100,8 @@ namespace SupportLibraryLegacy.Tests
             Assert.Equal(0.5f, visual.position.x, 4);
             MoveHandTo(new Vector3(0.9f, 0f, 0f));
             Assert.Equal((1f, 1), (visual.position.x, _reached));
+            MoveHandTo(new Vector3(1.2f, 0f, 0f));
+            Assert.Equal(1, _reached);
             MoveHandTo(new Vector3(-0.3f, 0f, 0f));
             Assert.Equal(0f, visual.position.x, 4);
             RightHand.Controller.ForceDropObject();

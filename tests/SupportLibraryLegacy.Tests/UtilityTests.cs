@@ -86,6 +86,8 @@ namespace SupportLibraryLegacy.Tests
             controllerHighlight.Config = HighlightAdapter.Instance.Configs.JointHighlight;
             controllerHighlight.IsEnabled = true;
             var highlight = Placed("Shade", Vector3.zero, controllerHighlight.transform).AddComponent<HighlightBehaviour>();
+            var other = Placed("Base", Vector3.zero, controllerHighlight.transform).AddComponent<HighlightBehaviour>();
+            other.HighlightColor = new Color(1f, 0f, 0f);
             FrameLoop.Step();
             var own = highlight.GetComponent<Highlighter>();
 
@@ -93,8 +95,10 @@ namespace SupportLibraryLegacy.Tests
             FrameLoop.Step();
             Assert.False(own.IsEnabled);
             controllerHighlight.IsEnabled = false;
+            other.EnableHighlight();
             FrameLoop.Step();
             Assert.Equal((true, Color.cyan), (own.IsEnabled, own.Config.OverlayColor));
+            Assert.Equal(new Color(1f, 0f, 0f), other.GetComponent<Highlighter>().Config.OverlayColor);
         }
 
         [Fact]

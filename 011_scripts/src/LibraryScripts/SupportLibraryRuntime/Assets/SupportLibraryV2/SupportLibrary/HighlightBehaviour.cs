@@ -15,7 +15,7 @@ namespace SupportLibrary
 
         private void Start()
         {
-            _config = HighlightAdapter.Instance.Configs.JointHighlight;
+            _config = new HighlightConfig();
             _controllerHighlight = GetComponentInParent<Highlighter>();
             _varwinHighlightEffect = HighlightAdapter.Instance.AddHighlighter(gameObject);
         }

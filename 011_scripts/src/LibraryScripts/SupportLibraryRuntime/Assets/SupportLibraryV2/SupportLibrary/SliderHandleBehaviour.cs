@@ -33,6 +33,7 @@ namespace SupportLibrary
         private bool _isGrabbing;
 
         private float _currentValue;
+        private float _lastValue = -1f; // the value last set, so that an edge is told once on reaching it
         public float CurrentValue
         {
             get => _currentValue;
@@ -49,15 +50,16 @@ namespace SupportLibrary
             value = Mathf.Clamp01(value);
                 value = SliderVariant == SliderType.Free ? value : GetNearestStepValue(value);
 
-                if (System.Math.Abs(value - 1f) <= _edgeDetectionThreshold)
+                if (System.Math.Abs(value - 1f) <= _edgeDetectionThreshold && System.Math.Abs(_lastValue - 1f) > _edgeDetectionThreshold)
                 {
                     OnMaxValueReached?.Invoke();
                 }
-                else if (System.Math.Abs(value) <= _edgeDetectionThreshold)
+                else if (System.Math.Abs(value) <= _edgeDetectionThreshold && System.Math.Abs(_lastValue) > _edgeDetectionThreshold)
                 {
                     OnMinValueReached?.Invoke();
                 }
                 
+                _lastValue = value;
                 OnValueChanged?.Invoke(value);
                 var sliderFirstPoint = MinAnchor.position;
                 var sliderSecondPoint = MaxAnchor.position;
