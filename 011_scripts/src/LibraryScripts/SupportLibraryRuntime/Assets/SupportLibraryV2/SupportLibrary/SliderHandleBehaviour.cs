@@ -87,7 +87,7 @@ namespace SupportLibrary
             var sliderLineEnd = MaxAnchor.position;
             var handlePosition = _thisTransform.position;
             var projection = Vector3.Project(handlePosition - sliderLineStart, sliderLineEnd - sliderLineStart) + sliderLineStart;
-            _currentValue = Mathf.Sign(Vector3.Dot(projection - sliderLineStart, sliderLineEnd - sliderLineStart)) * Vector3.Distance(sliderLineStart, projection) / Vector3.Distance(sliderLineStart, sliderLineEnd);
+            _currentValue = Vector3.Dot(projection - sliderLineStart, (sliderLineEnd - sliderLineStart).normalized) / Vector3.Distance(sliderLineStart, sliderLineEnd);
             SetSliderValue(_currentValue);
         }
 
