@@ -122,7 +122,8 @@ namespace Parts.Tests
         public void SliderTakesTheValueOfItsHandleAlongTheAnchors()
         {
             var slider = Slider(SliderHandleBehaviour.SliderType.Free);
-            var maxReached = 0;
+            int minReached = 0, maxReached = 0;
+            slider.OnMinValueReached.AddListener(() => minReached++);
             slider.OnMaxValueReached.AddListener(() => maxReached++);
             RightHand.Transform.position = Vector3.zero;
             RightHand.Controller.Grab(slider.gameObject);
@@ -131,31 +132,15 @@ namespace Parts.Tests
             Assert.Equal(0.3f, slider.HandleVisual.position.x, 4);
 
             MoveHandTo(new Vector3(1.5f, 0f, 0f));
-            Assert.Equal(1, maxReached);
+            MoveHandTo(new Vector3(1.6f, 0f, 0f));
+            MoveHandTo(new Vector3(-0.5f, 0f, 0f));
+            MoveHandTo(new Vector3(-0.6f, 0f, 0f));
+            Assert.Equal((0f, 1, 1), (slider.HandleVisual.position.x, minReached, maxReached));
             RightHand.Controller.ForceDropObject();
             Assert.Equal(slider.HandleVisual.position, slider.transform.position);
 
             slider.CurrentValue = 0.5f;
             Assert.Equal(0.5f, slider.HandleVisual.position.x, 4);
-        }
-
-        [Fact]
-        public void SliderHeldBeyondAnEndStaysThereAndSaysSoOnce()
-        {
-            var slider = Slider(SliderHandleBehaviour.SliderType.Free);
-            int min = 0, max = 0;
-            slider.OnMinValueReached.AddListener(() => min++);
-            slider.OnMaxValueReached.AddListener(() => max++);
-            RightHand.Transform.position = Vector3.zero;
-            RightHand.Controller.Grab(slider.gameObject);
-
-            MoveHandTo(new Vector3(0.5f, 0f, 0f));
-            MoveHandTo(new Vector3(-0.5f, 0f, 0f));
-            MoveHandTo(new Vector3(-0.6f, 0f, 0f));
-            Assert.Equal(0f, slider.HandleVisual.position.x, 4);
-            MoveHandTo(new Vector3(1.5f, 0f, 0f));
-            MoveHandTo(new Vector3(1.6f, 0f, 0f));
-            Assert.Equal((1, 1), (min, max));
         }
 
         [Fact]
