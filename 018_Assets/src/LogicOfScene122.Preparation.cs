@@ -16,14 +16,14 @@ namespace Varwin
 
             IEnumerator DeclareSounds()
             {
-                var __logger = BlocklyLogger.EnterScope("}K1hY2?0@O+`}ALeX2-[");
+                var logger = BlocklyLogger.EnterScope("}K1hY2?0@O+`}ALeX2-[");
 
-                __logger.Log("`(;GyIw8{f)H}Yp:z#7i");
-                __logger.Log("U{_se+NRl2lw8;TyN$/~");
+                logger.Log("`(;GyIw8{f)H}Yp:z#7i");
+                logger.Log("U{_se+NRl2lw8;TyN$/~");
                         Zvuki_labirinta.Value = Collection.GetChildren(Collection.Get(1618));
-                __logger.Log("}h4AJ;/e8f[Vl|KrM8Nz");
+                logger.Log("}h4AJ;/e8f[Vl|KrM8Nz");
                         zoni_zvukov_labirinta.Value = Collection.GetChildren(Collection.Get(1617));
-                BlocklyLogger.ExitScope(__logger);
+                BlocklyLogger.ExitScope(logger);
 
                 runningCoroutinesCounter--;
                 yield return null;
@@ -31,10 +31,10 @@ namespace Varwin
 
             IEnumerator DeclareQuotes()
             {
-                var __logger = BlocklyLogger.EnterScope("YHxCd!3gV!P_Vrx*In`R");
+                var logger = BlocklyLogger.EnterScope("YHxCd!3gV!P_Vrx*In`R");
 
-                __logger.Log("1~7M_6T%dP_#?A{PsMrv");
-                __logger.Log("cVTUSSux/]lzQLhX%x](");
+                logger.Log("1~7M_6T%dP_#?A{PsMrv");
+                logger.Log("cVTUSSux/]lzQLhX%x](");
                         Tsitati.Value = new List<object>
                         {
                             "Осознание - ключ к свободе мысли",
@@ -104,15 +104,15 @@ namespace Varwin
                             "Познание себя - первый шаг к саморазвитию и самопознанию",
                             "Лишь осознав своё значение, ты сможешь по-настоящему сиять"
                         };
-                __logger.Log("bu?I/7c8z@4|f,vr;[Z#");
+                logger.Log("bu?I/7c8z@4|f,vr;[Z#");
                         START.Value = false;
-                __logger.Log("VIWG4rLPTWQW-.{G:?3}");
+                logger.Log("VIWG4rLPTWQW-.{G:?3}");
                         Tekst_s_tsitatami.Value = Collection.GetChildren(Collection.Get(1060));
-                __logger.Log("8_RqMRL=f6g!c`MoxtnO");
+                logger.Log("8_RqMRL=f6g!c`MoxtnO");
                         Kopiya_tsitat.Value = new List<object>();
-                __logger.Log("mP4}mJkuQ7@NVeAP%O_l");
+                logger.Log("mP4}mJkuQ7@NVeAP%O_l");
                         Dostizheniya_s_tsitatami.Value = Collection.GetChildren(Collection.Get(1667));
-                BlocklyLogger.ExitScope(__logger);
+                BlocklyLogger.ExitScope(logger);
 
                 runningCoroutinesCounter--;
                 yield return null;
@@ -120,12 +120,12 @@ namespace Varwin
 
             IEnumerator DeclareNotes()
             {
-                var __logger = BlocklyLogger.EnterScope("9vNG`X0Y`FC3|ND(xU.5");
+                var logger = BlocklyLogger.EnterScope("9vNG`X0Y`FC3|ND(xU.5");
 
-                __logger.Log("VA+Mk%4]!uk2+$KQ*]y,");
-                __logger.Log("1D3Lc/mWp;$fWx[K3)u=");
+                logger.Log("VA+Mk%4]!uk2+$KQ*]y,");
+                logger.Log("1D3Lc/mWp;$fWx[K3)u=");
                         noti.Value = Collection.GetChildren(Collection.Get(1828));
-                BlocklyLogger.ExitScope(__logger);
+                BlocklyLogger.ExitScope(logger);
 
                 runningCoroutinesCounter--;
                 yield return null;
@@ -148,23 +148,23 @@ namespace Varwin
         
         IEnumerator en() // Объявление функции "Выбор варианта телепорта и телепорт на карте"
         {
-            var __logger = BlocklyLogger.EnterScope("AfKbuk1z%i2-`6eU0Lxd");
+            var logger = BlocklyLogger.EnterScope("AfKbuk1z%i2-`6eU0Lxd");
 
-            __logger.Log("H?upp}ZCLDy??wf*Wmqr");
-            __logger.Log("kw,S{Q7p72$aYb52$B`n");
+            logger.Log("H?upp}ZCLDy??wf*Wmqr");
+            logger.Log("kw,S{Q7p72$aYb52$B`n");
                     Spisok_vikhodov.Value = Collection.GetChildren(Collection.Get(1296)); // Заполняем Список выходов ребенками точки выхода.
-                __logger.Log("T7s_2G3LGGX-z%$aSOK/");
+                logger.Log("T7s_2G3LGGX-z%$aSOK/");
                     Spisok_vikhodov_KARTA.Value = Collection.GetChildren(Collection.Get(1303)); // Заполняем Список выходов карты ребенками точки выхода карты.
-                __logger.Log("xw~-1yFl5-k~*$#|zHDL");
+                logger.Log("xw~-1yFl5-k~*$#|zHDL");
                     vibor_vikhoda.Value = VMath.RandomInt(1, Spisok_vikhodov.Value.Count); // Выбираем в случаном порядке вариант телепорта.
-                __logger.Log("qA7Nvc`{;5)N@|cY,gVS");
+                logger.Log("qA7Nvc`{;5)N@|cY,gVS");
                     Tochka_vikhoda.Value = VList.GetItem(Spisok_vikhodov.Value, vibor_vikhoda.Value - 1, false); // Получаем оьъект точки выхода.
-                __logger.Log(";Q[+@**Q24Suy_(.Vj+o");
+                logger.Log(";Q[+@**Q24Suy_(.Vj+o");
                     Tochka_vikhoda_KARTA.Value = VList.GetItem(Spisok_vikhodov_KARTA.Value, vibor_vikhoda.Value - 1, false); // Получаем оьъект точки выхода куарты.
-                __logger.Log("lGBhp4c(W~C,2Wi2wYYj");
+                logger.Log("lGBhp4c(W~C,2Wi2wYYj");
                     Collection.Get(1284).GetBehaviour<MotionBehaviour>().TeleportTo(Tochka_vikhoda.Value); // Телепортация игрока к точке выхода.
                     Collection.Get(1795).GetBehaviour<LabelBehaviour>().Text = "False"; // Выкл. табличку.
-            BlocklyLogger.ExitScope(__logger);
+            BlocklyLogger.ExitScope(logger);
 
             yield return null;
 
@@ -172,12 +172,12 @@ namespace Varwin
         
         IEnumerator eq() // Вращение всех элеменов: корридоров, отражений, потолка и пола
         {
-            var __logger = BlocklyLogger.EnterScope("mk3(e%yA:S-:=`c?[J;V");
+            var logger = BlocklyLogger.EnterScope("mk3(e%yA:S-:=`c?[J;V");
 
-            __logger.Log("/G.Z9{t-n|PsB%$_SDI,");
+            logger.Log("/G.Z9{t-n|PsB%$_SDI,");
                     Collection.Get(1664).GetBehaviour<RotateBehaviour>().RotateAroundAxisWithSpeed(RotateBehaviour.Axis.Y, 15); // Вращение основных корридоров
-            __logger.Log(":Vjr3@y?V]eH=C/10)wY");
-            BlocklyLogger.ExitScope(__logger);
+            logger.Log(":Vjr3@y?V]eH=C/10)wY");
+            BlocklyLogger.ExitScope(logger);
 
             yield return null;
 
@@ -185,22 +185,22 @@ namespace Varwin
         
         IEnumerator ep()
         {
-            var __logger = BlocklyLogger.EnterScope("AfKbuk1z%i2-`6eU0Lxd");
+            var logger = BlocklyLogger.EnterScope("AfKbuk1z%i2-`6eU0Lxd");
 
-            __logger.Log("H?upp}ZCLDy??wf*Wmqr");
-            __logger.Log("kw,S{Q7p72$aYb52$B`n");
+            logger.Log("H?upp}ZCLDy??wf*Wmqr");
+            logger.Log("kw,S{Q7p72$aYb52$B`n");
                     Spisok_vikhodov.Value = Collection.GetChildren(Collection.Get(1296));
-                __logger.Log("T7s_2G3LGGX-z%$aSOK/");
+                logger.Log("T7s_2G3LGGX-z%$aSOK/");
                     Spisok_vikhodov_KARTA.Value = Collection.GetChildren(Collection.Get(1303));
-                __logger.Log("xw~-1yFl5-k~*$#|zHDL");
+                logger.Log("xw~-1yFl5-k~*$#|zHDL");
                     vibor_vikhoda.Value = VMath.RandomInt(1, Spisok_vikhodov.Value.Count);
-                __logger.Log("qA7Nvc`{;5)N@|cY,gVS");
+                logger.Log("qA7Nvc`{;5)N@|cY,gVS");
                     Tochka_vikhoda.Value = VList.GetItem(Spisok_vikhodov.Value, vibor_vikhoda.Value - 1, false);
-                __logger.Log(";Q[+@**Q24Suy_(.Vj+o");
+                logger.Log(";Q[+@**Q24Suy_(.Vj+o");
                     Tochka_vikhoda_KARTA.Value = VList.GetItem(Spisok_vikhodov_KARTA.Value, vibor_vikhoda.Value - 1, false);
-                __logger.Log("lGBhp4c(W~C,2Wi2wYYj");
+                logger.Log("lGBhp4c(W~C,2Wi2wYYj");
                     Collection.Get(1284).GetBehaviour<MotionBehaviour>().TeleportTo(Tochka_vikhoda.Value);
-            BlocklyLogger.ExitScope(__logger);
+            BlocklyLogger.ExitScope(logger);
 
             yield return null;
 
@@ -208,12 +208,12 @@ namespace Varwin
         
         IEnumerator er() // Обьект reflections
         {
-            var __logger = BlocklyLogger.EnterScope("3A]}{]QvLIkVMVLEsG/k");
+            var logger = BlocklyLogger.EnterScope("3A]}{]QvLIkVMVLEsG/k");
 
-            __logger.Log("Isr%fe8bh6`#oVCoNVh0");
-            __logger.Log("4:~Vece]mBJ%DK[e4PLH");
+            logger.Log("Isr%fe8bh6`#oVCoNVh0");
+            logger.Log("4:~Vece]mBJ%DK[e4PLH");
                     kartinki_refleksiya.Value = Collection.GetChildren(Collection.Get(1874));
-            BlocklyLogger.ExitScope(__logger);
+            BlocklyLogger.ExitScope(logger);
 
             yield return null;
             
@@ -221,12 +221,12 @@ namespace Varwin
         
         IEnumerator es() // Вращение всех элеменов: корридоров, отражений, потолка и пола
         {
-            var __logger = BlocklyLogger.EnterScope("mk3(e%yA:S-:=`c?[J;V");
+            var logger = BlocklyLogger.EnterScope("mk3(e%yA:S-:=`c?[J;V");
 
-            __logger.Log("/G.Z9{t-n|PsB%$_SDI,");
-            __logger.Log(":Vjr3@y?V]eH=C/10)wY");
+            logger.Log("/G.Z9{t-n|PsB%$_SDI,");
+            logger.Log(":Vjr3@y?V]eH=C/10)wY");
                     Collection.Get(1664).GetBehaviour<RotateBehaviour>().RotateAroundAxisWithSpeed(RotateBehaviour.Axis.Y, 15); // Вращение основных корридоров
-            BlocklyLogger.ExitScope(__logger);
+            BlocklyLogger.ExitScope(logger);
 
             yield return null;
 
@@ -234,22 +234,22 @@ namespace Varwin
         
         IEnumerator et()
         {
-            var __logger = BlocklyLogger.EnterScope("AfKbuk1z%i2-`6eU0Lxd");
+            var logger = BlocklyLogger.EnterScope("AfKbuk1z%i2-`6eU0Lxd");
 
-            __logger.Log("H?upp}ZCLDy??wf*Wmqr");
-            __logger.Log("kw,S{Q7p72$aYb52$B`n");
+            logger.Log("H?upp}ZCLDy??wf*Wmqr");
+            logger.Log("kw,S{Q7p72$aYb52$B`n");
                     Spisok_vikhodov.Value = Collection.GetChildren(Collection.Get(1296));
-                __logger.Log("T7s_2G3LGGX-z%$aSOK/");
+                logger.Log("T7s_2G3LGGX-z%$aSOK/");
                     Spisok_vikhodov_KARTA.Value = Collection.GetChildren(Collection.Get(1303));
-                __logger.Log("xw~-1yFl5-k~*$#|zHDL");
+                logger.Log("xw~-1yFl5-k~*$#|zHDL");
                     vibor_vikhoda.Value = VMath.RandomInt(1, Spisok_vikhodov.Value.Count);
-                __logger.Log("qA7Nvc`{;5)N@|cY,gVS");
+                logger.Log("qA7Nvc`{;5)N@|cY,gVS");
                     Tochka_vikhoda.Value = VList.GetItem(Spisok_vikhodov.Value, vibor_vikhoda.Value - 1, false);
-                __logger.Log(";Q[+@**Q24Suy_(.Vj+o");
+                logger.Log(";Q[+@**Q24Suy_(.Vj+o");
                     Tochka_vikhoda_KARTA.Value = VList.GetItem(Spisok_vikhodov_KARTA.Value, vibor_vikhoda.Value - 1, false);
-                __logger.Log("lGBhp4c(W~C,2Wi2wYYj");
+                logger.Log("lGBhp4c(W~C,2Wi2wYYj");
                     Collection.Get(1284).GetBehaviour<MotionBehaviour>().TeleportTo(Tochka_vikhoda.Value);
-            BlocklyLogger.ExitScope(__logger);
+            BlocklyLogger.ExitScope(logger);
 
             yield return null;
 
@@ -257,12 +257,12 @@ namespace Varwin
         
         IEnumerator eu()
         {
-            var __logger = BlocklyLogger.EnterScope("3A]}{]QvLIkVMVLEsG/k");
+            var logger = BlocklyLogger.EnterScope("3A]}{]QvLIkVMVLEsG/k");
 
-            __logger.Log("Isr%fe8bh6`#oVCoNVh0");
-            __logger.Log("4:~Vece]mBJ%DK[e4PLH");
+            logger.Log("Isr%fe8bh6`#oVCoNVh0");
+            logger.Log("4:~Vece]mBJ%DK[e4PLH");
                     kartinki_refleksiya.Value = Collection.GetChildren(Collection.Get(1874));
-            BlocklyLogger.ExitScope(__logger);
+            BlocklyLogger.ExitScope(logger);
 
             yield return null;
             
@@ -270,16 +270,16 @@ namespace Varwin
         
         IEnumerator ev() // Выкл. все отражения улучшений
         {
-            var __logger = BlocklyLogger.EnterScope(".ISHO`6GJmq~aXsQ8U#v");
+            var logger = BlocklyLogger.EnterScope(".ISHO`6GJmq~aXsQ8U#v");
 
-            __logger.Log("3rWXFYCYEDm5=G@^h5(3");
-            __logger.Log("?XQg%Xk;7{uGN~Jx@mrT");
+            logger.Log("3rWXFYCYEDm5=G@^h5(3");
+            logger.Log("?XQg%Xk;7{uGN~Jx@mrT");
                     Collection.Get(1999).Deactivate();
-            __logger.Log("6|mt1Vo%{Fe6sVp3O.,B");
+            logger.Log("6|mt1Vo%{Fe6sVp3O.,B");
                     Collection.Get(2001).Deactivate();
-            __logger.Log("n{!a?C99d*L]z1tdMR#I");
+            logger.Log("n{!a?C99d*L]z1tdMR#I");
                     Collection.Get(1997).Deactivate();
-            BlocklyLogger.ExitScope(__logger);
+            BlocklyLogger.ExitScope(logger);
 
             yield return null;
             

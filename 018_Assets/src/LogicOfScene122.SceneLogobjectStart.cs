@@ -16,60 +16,60 @@ namespace Varwin
     {
         public IEnumerator SceneLogobjectStart()
         {
-            var BlocklyLogger_1 = BlocklyLogger.EnterScope("^e;q;j%12c^6JmAtkIb0");
-            BlocklyLogger_1.Log("G)zNt0mSxfjtwFXiQejd");
+            var logger = BlocklyLogger.EnterScope("^e;q;j%12c^6JmAtkIb0");
+            logger.Log("G)zNt0mSxfjtwFXiQejd");
             while (true)
             {
-                BlocklyLogger_1.Log("ZpP*be8%?g6[BX/4Wje6");
+                logger.Log("ZpP*be8%?g6[BX/4Wje6");
                 if (VCompare.NotEmpty(VCompare.Equals(Taimer.Value, 52)))
                 {
-                    BlocklyLogger_1.Log(":z|0p)#zCQfecBg3QHp#");
+                    logger.Log(":z|0p)#zCQfecBg3QHp#");
                     if (VCompare.NotEmpty(!VCompare.NotEmpty(((dynamic) Collection.Get("Varwin.Types.CustomZone_610793b3a89e405daa2ecf1527337d5a.CustomZoneWrapper")).IsContainObject(Collection.Get(522))))) {
-                        BlocklyLogger_1.Log("49G?S%5bX~Af#0{UH#sI");
+                        logger.Log("49G?S%5bX~Af#0{UH#sI");
                         Collection.Get(1617).Deactivate();
                     }
-                    BlocklyLogger_1.Log("cw(Dbp[:siVP~CRW^t{s");
+                    logger.Log("cw(Dbp[:siVP~CRW^t{s");
                     ((dynamic) Collection.Get("Varwin.Types.VarwinAudio_5224d1b14af24efa86f01b8fcc1065c3.VarwinAudioWrapper")).Stop();
-                    BlocklyLogger_1.Log("}ux{z!aDyE9v@:4+V[`-");
+                    logger.Log("}ux{z!aDyE9v@:4+V[`-");
                     ((dynamic) Collection.Get(1644)).Play();
-                    BlocklyLogger_1.Log("2_g1ves?Dm8FjScYy^zw");
+                    logger.Log("2_g1ves?Dm8FjScYy^zw");
                     Collection.Get(1617).Deactivate();
-                    BlocklyLogger_1.Log("Pf{=p9G648#+U=VSB^:*");
+                    logger.Log("Pf{=p9G648#+U=VSB^:*");
                     Collection.Get(1716).Activate();
-                    BlocklyLogger_1.Log(")?6]_J}kTov-~GNa:+dL");
+                    logger.Log(")?6]_J}kTov-~GNa:+dL");
                     ((dynamic) Collection.Get(1716)).TurnOn();
-                    BlocklyLogger_1.Log(")z:o.,NE@4cw0:_CAIyW");
+                    logger.Log(")z:o.,NE@4cw0:_CAIyW");
                     ((dynamic) Collection.Get(1716)).SetTarget(Collection.Get(960));
                 }
-                BlocklyLogger_1.Log(",wjcfc$zXOt!64?AXmwT");
+                logger.Log(",wjcfc$zXOt!64?AXmwT");
                 if (VCompare.NotEmpty(VCompare.Equals(Taimer.Value, 60)))
                 {
-                    BlocklyLogger_1.Log("[kRw5-WFWjkVCCj=vAFQ");
+                    logger.Log("[kRw5-WFWjkVCCj=vAFQ");
                     Collection.Get(1300).Activate();
-                    BlocklyLogger_1.Log("Le/X-LjL#mxrgU.#~[vb");
+                    logger.Log("Le/X-LjL#mxrgU.#~[vb");
                     Collection.Get(1906).Activate();
-                    BlocklyLogger_1.Log("O=Xr({b75wGMogCiK_08");
+                    logger.Log("O=Xr({b75wGMogCiK_08");
                     ((dynamic) Collection.Get(1716)).SetTarget(Collection.Get(1906));
-                    BlocklyLogger_1.Log(":CKs4+:k$hr]h1yqOiRz");
+                    logger.Log(":CKs4+:k$hr]h1yqOiRz");
                     StartCoroutine(((dynamic) Collection.Get(1906).GetBehaviour<MotionBehaviour>()).MoveByAxisByTime(MotionBehaviour.Axis.Y, 60, -2));
-                    BlocklyLogger_1.Log("=:by|HMAn^TGc!M;mzIt");
+                    logger.Log("=:by|HMAn^TGc!M;mzIt");
                     yield return StartCoroutine(((dynamic) Collection.Get(1300).GetBehaviour<MotionBehaviour>()).MoveByAxisByTime(MotionBehaviour.Axis.Y, 60, 2));
                 }
-                BlocklyLogger_1.Log("w;0+A@jBgsbV5;|Va;RJ");
+                logger.Log("w;0+A@jBgsbV5;|Va;RJ");
                 if (VCompare.NotEmpty(VCompare.Equals(Taimer.Value, 180)))
                 {
-                    BlocklyLogger_1.Log("pVvp/I!8ve}N}D78_w6t");
+                    logger.Log("pVvp/I!8ve}N}D78_w6t");
                     Collection.Get(1629).Activate();
-                    BlocklyLogger_1.Log("B}Ytedv!LCZi2p;v5!@(");
+                    logger.Log("B}Ytedv!LCZi2p;v5!@(");
                     ((dynamic) Collection.Get(1629)).TurnOn();
-                    BlocklyLogger_1.Log("X[0A}{0bg:,YuK^*p-ui");
+                    logger.Log("X[0A}{0bg:,YuK^*p-ui");
                     ((dynamic) Collection.Get(1629)).SetTarget(Collection.Get(1284));
                 }
-                BlocklyLogger_1.Log("zhCG[qRZsKHGO(;?HU/$");
+                logger.Log("zhCG[qRZsKHGO(;?HU/$");
                 if (VCompare.NotEmpty(VCompare.Equals(FINISh.Value, true)))
                 {
-                    BlocklyLogger_1.Log("KR|ya_d!N3]PxC0ad!Ka");
-                    BlocklyLogger.ExitScope(BlocklyLogger_1);
+                    logger.Log("KR|ya_d!N3]PxC0ad!Ka");
+                    BlocklyLogger.ExitScope(logger);
                     yield break;
                 }
                 yield return null;

@@ -3,7 +3,6 @@ using System.Collections;
 using Varwin;
 using Varwin.Core.Behaviours.ConstructorLib;
 using Varwin.Models.Data;
-using Varwin.PUBLIC;
 using Varwin.Public;
 using UnityEngine.AI;
 using Varwin.Core.Behaviours;
@@ -16,18 +15,18 @@ namespace Varwin
     {
         private IEnumerator OnObjectGrabbedHandler1(object hand, Wrapper sender)
         {
-            var blocklyLogger__0 = BlocklyLogger.EnterScope("uWl1Qw|10-2DjW9xw5f5");
-            blocklyLogger__0.Log("BYC3P)S6~$BktMw-;qL*");
+            var logger = BlocklyLogger.EnterScope("uWl1Qw|10-2DjW9xw5f5");
+            logger.Log("BYC3P)S6~$BktMw-;qL*");
             Collection.Get(1720).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.PhysicsBehaviour>().GravitySetter =
                 Varwin.Core.Behaviours.ConstructorLib.PhysicsBehaviour.Gravity.Enabled;
-            blocklyLogger__0.Log("l(~/by=Xa?{/n,Gqy4X(");
+            logger.Log("l(~/by=Xa?{/n,Gqy4X(");
             Collection
                 .Get(1720)
                 .GetBehaviour<
                     Varwin.Core.Behaviours.ConstructorLib.PhysicsBehaviour
                 >()
                 .KinematicSetter = Varwin.Core.Behaviours.ConstructorLib.PhysicsBehaviour.Kinematic.Disabled;
-            BlocklyLogger.ExitScope(blocklyLogger__0);
+            BlocklyLogger.ExitScope(logger);
             yield break;
         }
 

@@ -13,14 +13,14 @@ namespace Varwin
 		
 		private IEnumerator START_0(int PIck_number)
         {
-            var blockLogger = BlocklyLogger.EnterScope("x|@w=q}f](Nr1bsE]Q6O");
-            blockLogger.Log("h=Txh1O[uc_PYQ66;4bi");
+            var logger = BlocklyLogger.EnterScope("x|@w=q}f](Nr1bsE]Q6O");
+            logger.Log("h=Txh1O[uc_PYQ66;4bi");
             while (true)
             {
-                blockLogger.Log("Zoz?NYj]NV4MqCy~^%AU");
+                logger.Log("Zoz?NYj]NV4MqCy~^%AU");
                 if (VCompare.NotEmpty(VCompare.NotEmpty(Collection.Get(1630).GetBehaviour<InteractionBehaviour>().IsUsing()) || VCompare.NotEmpty(Collection.Get(1630).GetBehaviour<InteractionBehaviour>().IsTouching())))
                 {
-                    blockLogger.Log("N!MHag$Xl)=YvT+KYoMp");
+                    logger.Log("N!MHag$Xl)=YvT+KYoMp");
                     yield return null;
 
                     Scene.Load("650ad58a-6baf-49d4-a511-dc3d2022a922");
@@ -31,16 +31,16 @@ namespace Varwin
 		
 		private IEnumerator START_6(int PIck_number2)
         {
-            var blockLogger = BlocklyLogger.EnterScope(")twRah+n9qp$NKL30mr4");
-            blockLogger.Log("z`o#7^QmwpGkmP~Hi}R9");
+            var logger = BlocklyLogger.EnterScope(")twRah+n9qp$NKL30mr4");
+            logger.Log("z`o#7^QmwpGkmP~Hi}R9");
             while (true)
             {
-                blockLogger.Log("ImY}WlD+2p__xGN~9plZ");
+                logger.Log("ImY}WlD+2p__xGN~9plZ");
                 if (VCompare.NotEmpty(Collection.Get(1300).IsActive()))
                 {
-                    blockLogger.Log("b2OCCFbRGO]xf:Vdm.IC");
+                    logger.Log("b2OCCFbRGO]xf:Vdm.IC");
                     Collection.Get(1527).GetBehaviour<MotionBehaviour>().TeleportTo(Tochka_vikhoda_KARTA.Value);
-                    blockLogger.Log("hgHep!n2`P4Q8-}7glxH");
+                    logger.Log("hgHep!n2`P4Q8-}7glxH");
                     Collection.Get(1906).GetBehaviour<RotateBehaviour>().RotateToObjectAtAxis(Collection.Get(522), Varwin.Core.Behaviours.ConstructorLib.RotateBehaviour.RotationToObjectAroundAxis.AboutZ);
                 }
                 yield return null;
@@ -49,14 +49,14 @@ namespace Varwin
 		
 		private IEnumerator START_Update_7(int PIck_number3)
         {
-            var blockLogger = BlocklyLogger.EnterScope("f7w)HBMh-E5%Ysh%X4.k");
-            blockLogger.Log("H0y3F}6SZGM2t)*Iejwd");
+            var logger = BlocklyLogger.EnterScope("f7w)HBMh-E5%Ysh%X4.k");
+            logger.Log("H0y3F}6SZGM2t)*Iejwd");
             while (true)
             {
-                blockLogger.Log("%p6_)jX-UNxZG|1ur4^@");
+                logger.Log("%p6_)jX-UNxZG|1ur4^@");
                 if (VCompare.NotEmpty(Collection.Get(1300).IsActive()))
                 {
-                    blockLogger.Log("Wk=ot(-`;F~%npId%!Ln");
+                    logger.Log("Wk=ot(-`;F~%npId%!Ln");
                     yield return StartCoroutine(Collection.Get(1717).GetBehaviour<MotionBehaviour>().MoveToCoordinatesAtSpeed(DynamicCast.ConvertToVector3(((dynamic)Collection.Get(522)).HeadPosition.x, Collection.Get(1729).GetBehaviour<MotionBehaviour>().PositionY, ((dynamic)Collection.Get(522)).HeadPosition.z) + DynamicCast.ConvertToVector3(0, 2, 0), 50));
                 }
                 yield return null;

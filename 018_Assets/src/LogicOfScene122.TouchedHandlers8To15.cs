@@ -23,66 +23,66 @@ namespace Varwin
     {
         private IEnumerator OnObjectTouchedHandler8(Wrapper sender)
         {
-            IBlocklyLogger __h = BlocklyLogger.EnterScope("GXch~l;Ahe%B[ZQo?PGN");
-            __h.Log("./[QBJ;N`f04j6V^*p5g");
+            IBlocklyLogger logger = BlocklyLogger.EnterScope("GXch~l;Ahe%B[ZQo?PGN");
+            logger.Log("./[QBJ;N`f04j6V^*p5g");
             VList.GetRandomItem(noti.Value, false).Play();
-            BlocklyLogger.ExitScope(__h);
+            BlocklyLogger.ExitScope(logger);
             yield break;
         }
         private IEnumerator OnObjectTouchedHandler9(Wrapper sender)
         {
-            IBlocklyLogger __s = BlocklyLogger.EnterScope("oiKWcDeSJ=LX|c8.WDuS");
-            __s.Log("EQu|HFL/IE09^w6gJpm1");
+            IBlocklyLogger logger = BlocklyLogger.EnterScope("oiKWcDeSJ=LX|c8.WDuS");
+            logger.Log("EQu|HFL/IE09^w6gJpm1");
             VList.GetRandomItem(noti.Value, false).Play();
-            BlocklyLogger.ExitScope(__s);
+            BlocklyLogger.ExitScope(logger);
             yield break;
         }
         private IEnumerator OnObjectTouchedHandler10(Wrapper sender)
         {
-            IBlocklyLogger __c = BlocklyLogger.EnterScope("U4jd++{tw|7DHrWKcoV)");
-            __c.Log("2F[3;(Ui;I6[0U8eo*R+");
+            IBlocklyLogger logger = BlocklyLogger.EnterScope("U4jd++{tw|7DHrWKcoV)");
+            logger.Log("2F[3;(Ui;I6[0U8eo*R+");
             VList.GetRandomItem(noti.Value, false).Play();
-            BlocklyLogger.ExitScope(__c);
+            BlocklyLogger.ExitScope(logger);
             yield break;
         }
         private IEnumerator OnObjectTouchedHandler11(Wrapper sender)
         {
-            IBlocklyLogger __y = BlocklyLogger.EnterScope("u)c)p,Xq2$ZSQf_q(@s3");
-            __y.Log("?Rjyo57%XO!BrxIC-/(2");
+            IBlocklyLogger logger = BlocklyLogger.EnterScope("u)c)p,Xq2$ZSQf_q(@s3");
+            logger.Log("?Rjyo57%XO!BrxIC-/(2");
             VList.GetRandomItem(noti.Value, false).Play();
-            BlocklyLogger.ExitScope(__y);
+            BlocklyLogger.ExitScope(logger);
             yield break;
         }
         private IEnumerator OnObjectTouchedHandler12(Wrapper sender)
         {
-            IBlocklyLogger __d = BlocklyLogger.EnterScope("MQ[{%;p=LBZ|We(7xDAW");
-            __d.Log("@ke-ky-}Gi%tpet;Qcf#");
+            IBlocklyLogger logger = BlocklyLogger.EnterScope("MQ[{%;p=LBZ|We(7xDAW");
+            logger.Log("@ke-ky-}Gi%tpet;Qcf#");
             VList.GetRandomItem(noti.Value, false).Play();
-            BlocklyLogger.ExitScope(__d);
+            BlocklyLogger.ExitScope(logger);
             yield break;
         }
         private IEnumerator OnObjectTouchedHandler13(Wrapper sender)
         {
-            IBlocklyLogger __i = BlocklyLogger.EnterScope("x_.y#,?kYUUhA|cF9~`-");
-            __i.Log(")|XG#:1,57QM12tW,}sF");
+            IBlocklyLogger logger = BlocklyLogger.EnterScope("x_.y#,?kYUUhA|cF9~`-");
+            logger.Log(")|XG#:1,57QM12tW,}sF");
             VList.GetRandomItem(noti.Value, false).Play();
-            BlocklyLogger.ExitScope(__i);
+            BlocklyLogger.ExitScope(logger);
             yield break;
         }
         private IEnumerator OnObjectTouchedHandler14(Wrapper sender)
         {
-            IBlocklyLogger __k = BlocklyLogger.EnterScope("`z7%@yI3/XH/S#B.-KU{");
-            __k.Log("{f^kj=m;}Vu?NKkXk9RR");
+            IBlocklyLogger logger = BlocklyLogger.EnterScope("`z7%@yI3/XH/S#B.-KU{");
+            logger.Log("{f^kj=m;}Vu?NKkXk9RR");
             VList.GetRandomItem(noti.Value, false).Play();
-            BlocklyLogger.ExitScope(__k);
+            BlocklyLogger.ExitScope(logger);
             yield break;
         }
         private IEnumerator OnObjectTouchedHandler15(Wrapper sender)
         {
-            IBlocklyLogger __m = BlocklyLogger.EnterScope("rv?25jw|%TzAo.f-UQ`[");
-            __m.Log("X=yuCHdgB{l4NgA]sSCQ");
+            IBlocklyLogger logger = BlocklyLogger.EnterScope("rv?25jw|%TzAo.f-UQ`[");
+            logger.Log("X=yuCHdgB{l4NgA]sSCQ");
             VList.GetRandomItem(noti.Value, false).Play();
-            BlocklyLogger.ExitScope(__m);
+            BlocklyLogger.ExitScope(logger);
             yield break;
         }
     }

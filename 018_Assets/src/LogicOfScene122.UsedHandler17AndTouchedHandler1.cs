@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Varwin;
 using Varwin.Core.Behaviours.ConstructorLib;
-using Varwin.PublicSDK;
+using Varwin.Public;
 using Object = UnityEngine.Object;
 
 namespace Varwin

@@ -16,82 +16,82 @@ namespace Varwin
 	{
 		private IEnumerator OnObjectUsedHandler4(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 		private IEnumerator OnObjectUsedHandler5(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 		private IEnumerator OnObjectUsedHandler6(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 		private IEnumerator OnObjectUsedHandler7(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 		private IEnumerator OnObjectUsedHandler8(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 		private IEnumerator OnObjectUsedHandler9(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 		private IEnumerator OnObjectUsedHandler10(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 		private IEnumerator OnObjectUsedHandler11(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 		private IEnumerator OnObjectUsedHandler12(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 		private IEnumerator OnObjectUsedHandler13(dynamic hand, Wrapper sender)
 		{
-			IBlocklyLogger bf = BlocklyLogger.EnterScope("");
-			bf.Log("");
+			IBlocklyLogger logger = BlocklyLogger.EnterScope("");
+			logger.Log("");
 			VList.GetRandomItem(this.noti.Value, false).Play();
-          BlocklyLogger.ExitScope(bf);
+          BlocklyLogger.ExitScope(logger);
         yield break;
         					}
 	}

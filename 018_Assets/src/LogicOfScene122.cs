@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using Varwin;
 using Varwin.Core;
 using Varwin.Core.Logic;
-using Varwin.PublicAPI;
+using Varwin.Public;
 using Varwin.UI;
 using Varwin.Core.Behaviours.ConstructorLib;
 using Object = UnityEngine.Object;

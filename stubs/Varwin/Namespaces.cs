@@ -23,9 +23,6 @@ namespace Varwin.ErrorLogger { internal static class Namespace { } }
 namespace Varwin.LoggerTemplate { internal static class Namespace { } }
 namespace Varwin.PRO.Scripts { internal static class Namespace { } }
 namespace Varwin.Public.Events { internal static class Namespace { } }
-namespace Varwin.PUBLIC { internal static class Namespace { } }
-namespace Varwin.PublicAPI { internal static class Namespace { } }
-namespace Varwin.PublicSDK { internal static class Namespace { } }
 namespace Varwin.Registry { internal static class Namespace { } }
 namespace Varwin.UI.Runtime { internal static class Namespace { } }
 namespace VarwinPrototype.CharacterControllerLibrary { internal static class Namespace { } }
