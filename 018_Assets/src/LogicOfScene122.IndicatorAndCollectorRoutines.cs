@@ -60,7 +60,7 @@ namespace Varwin
 				if(VCompare.NotEmpty(VCompare.NotEmpty(Collection.Get(1664).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().IsTouching()) || VCompare.NotEmpty(Collection.Get(1664).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().IsUsing())))
 				{
 					logger.Log("pp6D}q^Un=;C;ni4cb^u");
-					((dynamic)Collection.Get(522)).TeleportToObject(Collection.Get(1657));
+					Collection.Get(522).TeleportToObject(Collection.Get(1657));
 					logger.Log("cYYyw+cAg+$a8Kio1mxL");
 					Collection.Get(960).Deactivate();
 				}
@@ -68,7 +68,7 @@ namespace Varwin
 				if(VCompare.NotEmpty(VCompare.NotEmpty(Collection.Get(1665).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().IsTouching()) || VCompare.NotEmpty(Collection.Get(1665).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().IsUsing())))
 				{
 					logger.Log("q[yyp8syy`cm]%E+cBux");
-					((dynamic)Collection.Get(522)).TeleportToStartPosition();
+					Collection.Get(522).TeleportToStartPosition();
 					logger.Log("5)?3;19^1~mv1AaiEnQL");
 					Collection.Get(960).Activate();
 				}

@@ -24,22 +24,22 @@ namespace Varwin
                 if (VCompare.NotEmpty(VCompare.Equals(Taimer.Value, 52)))
                 {
                     logger.Log(":z|0p)#zCQfecBg3QHp#");
-                    if (VCompare.NotEmpty(!VCompare.NotEmpty(((dynamic) Collection.Get("Varwin.Types.CustomZone_610793b3a89e405daa2ecf1527337d5a.CustomZoneWrapper")).IsContainObject(Collection.Get(522))))) {
+                    if (VCompare.NotEmpty(!VCompare.NotEmpty(Collection.Get("Varwin.Types.CustomZone_610793b3a89e405daa2ecf1527337d5a.CustomZoneWrapper").IsContainObject(Collection.Get(522))))) {
                         logger.Log("49G?S%5bX~Af#0{UH#sI");
                         Collection.Get(1617).Deactivate();
                     }
                     logger.Log("cw(Dbp[:siVP~CRW^t{s");
-                    ((dynamic) Collection.Get("Varwin.Types.VarwinAudio_5224d1b14af24efa86f01b8fcc1065c3.VarwinAudioWrapper")).Stop();
+                    Collection.Get("Varwin.Types.VarwinAudio_5224d1b14af24efa86f01b8fcc1065c3.VarwinAudioWrapper").Stop();
                     logger.Log("}ux{z!aDyE9v@:4+V[`-");
-                    ((dynamic) Collection.Get(1644)).Play();
+                    Collection.Get(1644).Play();
                     logger.Log("2_g1ves?Dm8FjScYy^zw");
                     Collection.Get(1617).Deactivate();
                     logger.Log("Pf{=p9G648#+U=VSB^:*");
                     Collection.Get(1716).Activate();
                     logger.Log(")?6]_J}kTov-~GNa:+dL");
-                    ((dynamic) Collection.Get(1716)).TurnOn();
+                    Collection.Get(1716).TurnOn();
                     logger.Log(")z:o.,NE@4cw0:_CAIyW");
-                    ((dynamic) Collection.Get(1716)).SetTarget(Collection.Get(960));
+                    Collection.Get(1716).SetTarget(Collection.Get(960));
                 }
                 logger.Log(",wjcfc$zXOt!64?AXmwT");
                 if (VCompare.NotEmpty(VCompare.Equals(Taimer.Value, 60)))
@@ -49,11 +49,11 @@ namespace Varwin
                     logger.Log("Le/X-LjL#mxrgU.#~[vb");
                     Collection.Get(1906).Activate();
                     logger.Log("O=Xr({b75wGMogCiK_08");
-                    ((dynamic) Collection.Get(1716)).SetTarget(Collection.Get(1906));
+                    Collection.Get(1716).SetTarget(Collection.Get(1906));
                     logger.Log(":CKs4+:k$hr]h1yqOiRz");
-                    StartCoroutine(((dynamic) Collection.Get(1906).GetBehaviour<MotionBehaviour>()).MoveByAxisByTime(MotionBehaviour.Axis.Y, 60, -2));
+                    StartCoroutine(Collection.Get(1906).GetBehaviour<MotionBehaviour>().MoveByAxisByTime(MotionBehaviour.Axis.Y, 60, -2));
                     logger.Log("=:by|HMAn^TGc!M;mzIt");
-                    yield return StartCoroutine(((dynamic) Collection.Get(1300).GetBehaviour<MotionBehaviour>()).MoveByAxisByTime(MotionBehaviour.Axis.Y, 60, 2));
+                    yield return StartCoroutine(Collection.Get(1300).GetBehaviour<MotionBehaviour>().MoveByAxisByTime(MotionBehaviour.Axis.Y, 60, 2));
                 }
                 logger.Log("w;0+A@jBgsbV5;|Va;RJ");
                 if (VCompare.NotEmpty(VCompare.Equals(Taimer.Value, 180)))
@@ -61,9 +61,9 @@ namespace Varwin
                     logger.Log("pVvp/I!8ve}N}D78_w6t");
                     Collection.Get(1629).Activate();
                     logger.Log("B}Ytedv!LCZi2p;v5!@(");
-                    ((dynamic) Collection.Get(1629)).TurnOn();
+                    Collection.Get(1629).TurnOn();
                     logger.Log("X[0A}{0bg:,YuK^*p-ui");
-                    ((dynamic) Collection.Get(1629)).SetTarget(Collection.Get(1284));
+                    Collection.Get(1629).SetTarget(Collection.Get(1284));
                 }
                 logger.Log("zhCG[qRZsKHGO(;?HU/$");
                 if (VCompare.NotEmpty(VCompare.Equals(FINISh.Value, true)))

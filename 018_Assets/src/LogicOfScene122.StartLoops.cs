@@ -57,7 +57,7 @@ namespace Varwin
                 if (VCompare.NotEmpty(Collection.Get(1300).IsActive()))
                 {
                     logger.Log("Wk=ot(-`;F~%npId%!Ln");
-                    yield return StartCoroutine(Collection.Get(1717).GetBehaviour<MotionBehaviour>().MoveToCoordinatesAtSpeed(DynamicCast.ConvertToVector3(((dynamic)Collection.Get(522)).HeadPosition.x, Collection.Get(1729).GetBehaviour<MotionBehaviour>().PositionY, ((dynamic)Collection.Get(522)).HeadPosition.z) + DynamicCast.ConvertToVector3(0, 2, 0), 50));
+                    yield return StartCoroutine(Collection.Get(1717).GetBehaviour<MotionBehaviour>().MoveToCoordinatesAtSpeed(DynamicCast.ConvertToVector3(Collection.Get(522).HeadPosition.x, Collection.Get(1729).GetBehaviour<MotionBehaviour>().PositionY, Collection.Get(522).HeadPosition.z) + DynamicCast.ConvertToVector3(0, 2, 0), 50));
                 }
                 yield return null;
             }

@@ -28,7 +28,7 @@ namespace Varwin
                     if (VCompare.NotEmpty(VCompare.Equals(Taimer.Value, 65)))
                     {
                         logger.Log("xdupYP:j1I4YD,l4r0rY");
-                        ((dynamic)Collection.Get(1716)).TurnOff();
+                        Collection.Get(1716).TurnOff();
                         logger.Log(".f:aHJsK2pL$2ToUUwUm");
                         Collection.Get(1716).Deactivate();
                     }
@@ -56,7 +56,7 @@ namespace Varwin
             while (true)
             {
                 logger.Log("m+IG`qq=gj$4h`GLr^KC");
-                ((dynamic)Collection.Get(1297).GetBehaviour<LightBehaviour>()).ChangeColor(VMath.RandomFloat(), VMath.RandomFloat(), VMath.RandomFloat(), 1);
+                Collection.Get(1297).GetBehaviour<LightBehaviour>().ChangeColor(VMath.RandomFloat(), VMath.RandomFloat(), VMath.RandomFloat(), 1);
                 logger.Log("4Id=f1@Ydl#oTj=4+T7k");
                 yield return new WaitForSecondsRealtime(DynamicCast.ConvertToFloat(3));
                 logger.Log("#lrCU@=;?as0tm_bv)#Z");

@@ -25,7 +25,7 @@ namespace Varwin
 		{
 			IBlocklyLogger logger = BlocklyLogger.EnterScope("0?bFTu)PHBSaL)F/^k?=");
 			logger.Log("Y2OzVThdN[B[n_AxT^On");
-			(Collection.Get(1976)).Play();
+			Collection.Get(1976).Play();
 			logger.Log("5X!AtDHOKF55Jj)A?+,c");
 			((dynamic)sender).TextColor = new Color(0f, 0f, 0f, 1f);
 			logger.Log("PRajnlUtyzf6a]l5KvHX");
@@ -68,7 +68,7 @@ namespace Varwin
 		{
 			IBlocklyLogger logger = BlocklyLogger.EnterScope("VB.}QkG#Lq3AWc79e!B}");
 			logger.Log("X*?c*l{FZPlkw:)o6v.(");
-			(VList.GetRandomItem(noti.Value, false)).Play();
+			VList.GetRandomItem(noti.Value, false).Play();
 			BlocklyLogger.ExitScope(logger);
 			yield break;
 		}
@@ -77,7 +77,7 @@ namespace Varwin
 		{
 			IBlocklyLogger logger = BlocklyLogger.EnterScope("g4pNPlq@rdHK,icj/PL+");
 			logger.Log("T`|V3-j%8WguUIn2c#iQ");
-			(VList.GetRandomItem(noti.Value, false)).Play();
+			VList.GetRandomItem(noti.Value, false).Play();
 			BlocklyLogger.ExitScope(logger);
 			yield break;
 		}
@@ -86,7 +86,7 @@ namespace Varwin
 		{
 			IBlocklyLogger logger = BlocklyLogger.EnterScope(",`Ib%(8*0/@t}B:l8w7m");
 			logger.Log("8[UqExj`0_kyHL$.cZ*x");
-			(VList.GetRandomItem(noti.Value, false)).Play();
+			VList.GetRandomItem(noti.Value, false).Play();
 			BlocklyLogger.ExitScope(logger);
 			yield break;
 		}
@@ -95,7 +95,7 @@ namespace Varwin
 		{
 			IBlocklyLogger logger = BlocklyLogger.EnterScope("cj),!K]`V.+sV}As%7IF");
 			logger.Log(".[hJ}44v9%EA-k5uxl:p");
-			(VList.GetRandomItem(noti.Value, false)).Play();
+			VList.GetRandomItem(noti.Value, false).Play();
 			BlocklyLogger.ExitScope(logger);
 			yield break;
 		}

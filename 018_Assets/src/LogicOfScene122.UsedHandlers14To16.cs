@@ -110,7 +110,7 @@ namespace Varwin
             logger.Log("COnF,}|tx`6JasxtC|tC");
             Collection.Get(1975).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.RotateBehaviour>().StopAnyRotation();
             logger.Log("{~.},Ka@,duv}?hD*_eo");
-            Collection.Get(1975).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.ScaleBehaviour>().SetScale(DynamicCast.ConvertToVector3((object)0.1, (object)0.1, (object)0.1));
+            Collection.Get(1975).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.ScaleBehaviour>().SetScale(DynamicCast.ConvertToVector3(0.1, 0.1, 0.1));
             logger.Log("tTGI8{Cv9Q!?9wYWsW=H");
             Collection.Get(1975).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.MotionBehaviour>().MoveByAxisWithSpeed(Varwin.Core.Behaviours.ConstructorLib.MotionBehaviour.Axis.Y, 1);
             BlocklyLogger.ExitScope(logger);
