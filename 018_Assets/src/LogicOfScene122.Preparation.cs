@@ -146,7 +146,7 @@ namespace Varwin
             yield return true;
         }
         
-        IEnumerator en() // Объявление функции "Выбор варианта телепорта и телепорт на карте"
+        IEnumerator ChooseExit() // Объявление функции "Выбор варианта телепорта и телепорт на карте"
         {
             var logger = BlocklyLogger.EnterScope("AfKbuk1z%i2-`6eU0Lxd");
 
@@ -170,7 +170,7 @@ namespace Varwin
 
         }
         
-        IEnumerator eq() // Вращение всех элеменов: корридоров, отражений, потолка и пола
+        IEnumerator RotateCorridors() // Вращение всех элеменов: корридоров, отражений, потолка и пола
         {
             var logger = BlocklyLogger.EnterScope("mk3(e%yA:S-:=`c?[J;V");
 
@@ -183,7 +183,7 @@ namespace Varwin
 
         }
         
-        IEnumerator ep()
+        IEnumerator ChooseExit2()
         {
             var logger = BlocklyLogger.EnterScope("AfKbuk1z%i2-`6eU0Lxd");
 
@@ -206,7 +206,7 @@ namespace Varwin
 
         }
         
-        IEnumerator er() // Обьект reflections
+        IEnumerator ListReflectionPictures() // Обьект reflections
         {
             var logger = BlocklyLogger.EnterScope("3A]}{]QvLIkVMVLEsG/k");
 
@@ -219,7 +219,7 @@ namespace Varwin
             
         }
         
-        IEnumerator es() // Вращение всех элеменов: корридоров, отражений, потолка и пола
+        IEnumerator RotateCorridors2() // Вращение всех элеменов: корридоров, отражений, потолка и пола
         {
             var logger = BlocklyLogger.EnterScope("mk3(e%yA:S-:=`c?[J;V");
 
@@ -232,7 +232,7 @@ namespace Varwin
 
         }
         
-        IEnumerator et()
+        IEnumerator ChooseExit3()
         {
             var logger = BlocklyLogger.EnterScope("AfKbuk1z%i2-`6eU0Lxd");
 
@@ -255,7 +255,7 @@ namespace Varwin
 
         }
         
-        IEnumerator eu()
+        IEnumerator ListReflectionPictures2()
         {
             var logger = BlocklyLogger.EnterScope("3A]}{]QvLIkVMVLEsG/k");
 
@@ -268,7 +268,7 @@ namespace Varwin
             
         }
         
-        IEnumerator ev() // Выкл. все отражения улучшений
+        IEnumerator HideReflections() // Выкл. все отражения улучшений
         {
             var logger = BlocklyLogger.EnterScope(".ISHO`6GJmq~aXsQ8U#v");
 

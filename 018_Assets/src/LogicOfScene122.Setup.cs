@@ -34,10 +34,10 @@ namespace Varwin
         {
             yield return StartCoroutine(InitializeVariables());
             yield return StartCoroutine(SetText());
-            yield return StartCoroutine(er());
-            yield return StartCoroutine(en());
-            yield return StartCoroutine(ev());
-            yield return StartCoroutine(eq());
+            yield return StartCoroutine(ListReflectionPictures());
+            yield return StartCoroutine(ChooseExit());
+            yield return StartCoroutine(HideReflections());
+            yield return StartCoroutine(RotateCorridors());
             yield return null;
         }
 
