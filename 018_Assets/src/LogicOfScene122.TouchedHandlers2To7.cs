@@ -41,9 +41,9 @@ namespace Varwin
 				if (VCompare.NotEmpty(VCompare.Equals(schyotchik_dlya_poiska_tsitati.Value, naidennii_tekst.Value)))
 				{
 					logger.Log("i/$T@SN]W]h0L0eJivD3");
-					sender.GetBehaviour<InteractionBehaviour>().UsingSetter = InteractionBehaviour.Using.NotOwned;
+					sender.GetBehaviour<InteractionBehaviour>().UsingSetter = InteractionBehaviour.Using.NotUsable;
 					logger.Log("IFZZ/}fPnN!f)DYudwCa");
-					sender.GetBehaviour<InteractionBehaviour>().TouchingSetter = InteractionBehaviour.Touching.NotTouched;
+					sender.GetBehaviour<InteractionBehaviour>().TouchingSetter = InteractionBehaviour.Touching.NotTouchable;
 					logger.Log("U]%G@(Ue5xr%gT4jqDaB");
 					Podschyot_naidennikh_tsitat.Value = VMath.Sum(Podschyot_naidennikh_tsitat.Value, 1);
 					logger.Log("_p-~}s|`nnXEMzL1JfUV");

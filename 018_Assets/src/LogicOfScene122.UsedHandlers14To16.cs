@@ -98,13 +98,13 @@ namespace Varwin
 			logger.Log("_z_.2{RZks_+VY?OOAT;");
             Collection.Get(1974).Play();
             logger.Log("dzZwj1,GfvpBW)|J?Od^");
-            Collection.Get(1970).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().UsingSetter = Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour.Using.Off;
+            Collection.Get(1970).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().UsingSetter = Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour.Using.NotUsable;
             logger.Log("tx71SegI)#O,[OZ3!U8|");
-            Collection.Get(1970).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().TouchingSetter = Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour.Touching.Off;
+            Collection.Get(1970).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().TouchingSetter = Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour.Touching.NotTouchable;
             logger.Log("%yx^ue{qj)xjRBElz_3/");
-            Collection.Get(1975).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().TouchingSetter = Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour.Touching.Off;
+            Collection.Get(1975).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().TouchingSetter = Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour.Touching.NotTouchable;
             logger.Log("C-^s!_@2(%Re?n31z#rm");
-            Collection.Get(1975).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().UsingSetter = Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour.Using.Off;
+            Collection.Get(1975).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour>().UsingSetter = Varwin.Core.Behaviours.ConstructorLib.InteractionBehaviour.Using.NotUsable;
             logger.Log("n#td[_cOz~oVcI%si^fJ");
             yield return StartCoroutine(Collection.Get(1975).GetBehaviour<Varwin.Core.Behaviours.ConstructorLib.RotateBehaviour>().RotateAroundAxisByAngleWithSpeed(Varwin.Core.Behaviours.ConstructorLib.RotateBehaviour.Axis.Y, 360, 90));
             logger.Log("COnF,}|tx`6JasxtC|tC");

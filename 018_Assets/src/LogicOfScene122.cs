@@ -23,13 +23,13 @@ namespace Varwin
         logger.Log("Rp}ylaz*}%LSwRG9N=s.");
         Collection.Get(1974).Play();
         logger.Log("^P[7959r[MoX._%SJ?wy");
-        Collection.Get(1970).GetBehaviour<InteractionBehaviour>().UsingSetter = InteractionBehaviour.Using.Disabled;
+        Collection.Get(1970).GetBehaviour<InteractionBehaviour>().UsingSetter = InteractionBehaviour.Using.NotUsable;
         logger.Log("%KP.Ib.{Ltvyn2XPBZ[%");
-        Collection.Get(1970).GetBehaviour<InteractionBehaviour>().TouchingSetter = InteractionBehaviour.Touching.Disabled;
+        Collection.Get(1970).GetBehaviour<InteractionBehaviour>().TouchingSetter = InteractionBehaviour.Touching.NotTouchable;
         logger.Log("guP)RkE8i*[7xQ/(JAP}");
-        Collection.Get(1975).GetBehaviour<InteractionBehaviour>().UsingSetter = InteractionBehaviour.Using.Disabled;
+        Collection.Get(1975).GetBehaviour<InteractionBehaviour>().UsingSetter = InteractionBehaviour.Using.NotUsable;
         logger.Log("u:1F(q[HB9EK`kCtPXh7");
-        Collection.Get(1975).GetBehaviour<InteractionBehaviour>().TouchingSetter = InteractionBehaviour.Touching.Disabled;
+        Collection.Get(1975).GetBehaviour<InteractionBehaviour>().TouchingSetter = InteractionBehaviour.Touching.NotTouchable;
         logger.Log(":rJ!I$/ODh=Z)(O]J0Ch");
         yield return this.StartCoroutine(Collection.Get(1975).GetBehaviour<RotateBehaviour>().RotateAroundAxisByAngleWithSpeed(RotateBehaviour.Axis.Y, 360, 90));
         logger.Log(";}i$-upGUM`+S1Q;L+:h");

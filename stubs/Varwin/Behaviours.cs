@@ -11,23 +11,16 @@ namespace Varwin.Core.Behaviours.ConstructorLib
     public class InteractionBehaviour : MonoBehaviour, ITouchStartInteractionAware, ITouchEndInteractionAware,
         IUseStartInteractionAware, IUseEndInteractionAware, IGrabStartInteractionAware, IGrabEndInteractionAware
     {
-        // Each value under every name logic gives it.
         public enum Using
         {
             WithoutRestrictions,
-            Disabled,
-            NotUsable = Disabled,
-            Off = Disabled,
-            NotOwned = Disabled
+            NotUsable
         }
 
         public enum Touching
         {
             True,
-            Disabled,
-            NotTouchable = Disabled,
-            Off = Disabled,
-            NotTouched = Disabled
+            NotTouchable
         }
 
         private bool _touching;
