@@ -15,10 +15,8 @@ namespace Varwin
     public enum PlatformMode
     {
         Desktop,
-        VR,
-        Vr = VR,
-        AR,
-        Ar = AR,
+        Vr,
+        Ar,
         Metaverse,
         Spatial,
         Spectator,

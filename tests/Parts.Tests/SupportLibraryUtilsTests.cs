@@ -41,7 +41,7 @@ namespace Parts.Tests
         {
             var box = Spawner.Spawn<Wrapper>(Placed("Box"), 1);
             var gameObject = box.GetGameObject();
-            ProjectData.PlatformMode = PlatformMode.VR;
+            ProjectData.PlatformMode = PlatformMode.Vr;
             Run(gameObject.transform.SetChildGrabState(false));
             FrameLoop.Step();
             var detachable = Placed("Handle", Vector3.zero, gameObject.transform).AddComponent<Detachable>();

@@ -34,13 +34,13 @@ namespace SupportLibrary
 
                 switch (ProjectData.PlatformMode)
                 {
-                    case PlatformMode.VR:
+                    case PlatformMode.Vr:
                         componentToFind = "Detachable";
                         break;
                     case PlatformMode.Desktop:
                         componentToFind = "DesktopDetachable"; 
                         break;
-                    case PlatformMode.AR:
+                    case PlatformMode.Ar:
                         break;
                     case PlatformMode.Metaverse:
                         break;
