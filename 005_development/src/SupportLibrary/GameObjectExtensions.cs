@@ -127,16 +127,16 @@ namespace SupportLibrary
         public static bool IsGrabbed(this GameObject gameObject, out ControllerHand hand)
         {
             hand = ControllerHand.None;
-            var lhGrabbedObject = InputAdapter.Instance?.PlayerController?.Nodes?.RightHand?.Controller.GetGrabbedObject();
-            var rhGrabbedObject = InputAdapter.Instance?.PlayerController?.Nodes?.LeftHand?.Controller.GetGrabbedObject();
+            var rhGrabbedObject = InputAdapter.Instance?.PlayerController?.Nodes?.RightHand?.Controller.GetGrabbedObject();
+            var lhGrabbedObject = InputAdapter.Instance?.PlayerController?.Nodes?.LeftHand?.Controller.GetGrabbedObject();
            
-            if (gameObject == lhGrabbedObject)
+            if (gameObject == rhGrabbedObject)
             {
                 hand = ControllerHand.Right;
                 return true;
             }
             
-            if (gameObject == rhGrabbedObject)
+            if (gameObject == lhGrabbedObject)
             {
                 hand = ControllerHand.Left;
                 return true;

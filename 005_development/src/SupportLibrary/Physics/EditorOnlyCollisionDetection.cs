@@ -25,9 +25,9 @@ namespace SupportLibrary.Physics
 
         private void UpdateRigidbodies()
         {
-            foreach (var rigidbodie in Rigidbodies)
+            foreach (var rigidbody in Rigidbodies)
             {
-                rigidbodie.detectCollisions = ProjectData.IsDesktopEditor;
+                rigidbody.detectCollisions = ProjectData.IsDesktopEditor;
             }
         }
     }
