@@ -74,10 +74,10 @@ namespace DesktopEditorGizmo
             }
 
             var cameraPosition = CameraManager.DesktopEditorCamera.transform.position;
-            var potDistance = (cameraPosition - transform.position).magnitude;
+            var distance = (cameraPosition - transform.position).magnitude;
 
             _rotatable.LookAt(cameraPosition);
-            _scalable.localScale = Vector3.one * Mathf.Clamp(potDistance * potDistance, .1f, 2);
+            _scalable.localScale = Vector3.one * Mathf.Clamp(distance * distance, .1f, 2);
         }
     }
 }

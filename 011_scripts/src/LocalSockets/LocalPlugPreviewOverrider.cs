@@ -12,10 +12,10 @@ namespace LocalSockets
 
         public GameObject GetOverrideByKey(string key)
         {
-            int testIndex = SocketKeys.IndexOf(key);
-            if (testIndex != -1)
+            int index = SocketKeys.IndexOf(key);
+            if (index != -1)
             {
-                return PreviewGameObjects[testIndex];
+                return PreviewGameObjects[index];
             }
 
             Debug.LogWarning("Cant find local socket preview override for " + key + " in " + gameObject.name);

@@ -110,8 +110,8 @@ namespace SupportLibrary
 
         private float GetNearestStepValue(float value)
         {
-            var totalPoints = 1 / TotalSteps;
-            var delta = value - Mathf.Floor(value / totalPoints + 0.5f) * totalPoints;
+            var step = 1 / TotalSteps;
+            var delta = value - Mathf.Floor(value / step + 0.5f) * step;
 
             if (value >= 1 - delta)
             {

@@ -36,7 +36,7 @@ namespace SupportLibrary
                     {
                         switch (CurrentStateIndex)
                         {
-                            case var nextStateIncrement when CurrentStateIndex == StatesCount - 1 && _pingPongDirection == PingPongDirection.Forward:
+                            case var _ when CurrentStateIndex == StatesCount - 1 && _pingPongDirection == PingPongDirection.Forward:
                                 CurrentStateIndex--;
                                 _pingPongDirection = PingPongDirection.Backward;
                                 break;
