@@ -47,7 +47,7 @@ namespace Parts.Tests
             AssertWrapsPlacedObject<PropBigClockWrapper>();
             AssertWrapsPlacedObject<Door02Wrapper>();
             AssertWrapsPlacedObject<PropSingleBedYellowWrapper>();
-            AssertWrapsPlacedObject<PropCouch06Wrapper>("VarwinObject_ee768736");
+            AssertWrapsPlacedObject<PropCouch06Wrapper>("VarwinObject_0");
             AssertWrapsPlacedObject<SMPropStatue01Wrapper>();
             AssertWrapsPlacedObject<PropFlowerPot01Wrapper>();
             AssertWrapsPlacedObject<PropPlant03Wrapper>();
