@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Parts.Tests
 {
-    // L9-L14: collisions, delayed interaction, audio, highlight, game mode subscribers and the editor icon.
+    // Collisions, delayed interaction, audio, highlight, game mode subscribers and the editor icon.
     public class SupportLibraryBehaviourTests : VarwinTest
     {
         private static Wrapper VarwinObject(string name, int id) => Spawner.Spawn<Wrapper>(Placed(name), id);

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Parts.Tests
 {
-    // L1-L5: the interaction behaviours and the handles the player's hand moves.
+    // The interaction behaviours and the handles the player's hand moves.
     public class SupportLibraryHandleTests : VarwinTest
     {
         private static Vector3 OnCircle(float degrees, Vector3 axis, Vector3 from) => Quaternion.AngleAxis(degrees, axis) * from;

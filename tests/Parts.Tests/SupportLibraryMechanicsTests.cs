@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Parts.Tests
 {
-    // L6-L8: switches, the rotatable system and the local sockets.
+    // Switches, the rotatable system and the local sockets.
     public class SupportLibraryMechanicsTests : VarwinTest
     {
         private static GameObjectSwitchBehaviour Switch(SwitchControlMethod method, SwitchCycleBehaviour cycle, List<int> switched)

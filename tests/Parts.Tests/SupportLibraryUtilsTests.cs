@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Parts.Tests
 {
-    // L15-L18: the extension methods and utilities.
+    // The extension methods and utilities.
     public class SupportLibraryUtilsTests : VarwinTest
     {
         private static Coroutine Run(IEnumerator routine) => Placed("Runner").AddComponent<MonoBehaviour>().StartCoroutine(routine);

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace SupportLibraryLegacy.Tests
 {
-    // L1-L8 through the legacy callbacks the hand makes, and 011's own ping-pong and state check.
+    // The interaction behaviours, handles, switches, rotatable system and local sockets through the legacy callbacks the hand makes, and 011's own ping-pong and state check.
     public class InteractionTests : VarwinTest
     {
         private int _reached;

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace SupportLibraryLegacy.Tests
 {
-    // L9-L17, and 011's own mode reactions, grab state loop and list check.
+    // Collisions, delayed interaction, audio, highlight, mode subscribers, the editor icon and the utilities, and 011's own mode reactions, grab state loop and list check.
     public class UtilityTests : VarwinTest
     {
         private readonly List<string> _events = new List<string>();
