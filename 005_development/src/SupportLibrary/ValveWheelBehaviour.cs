@@ -62,9 +62,8 @@ namespace SupportLibrary
             var handDirection = (_hand.position - wheelCenter).normalized;
             var axis = (ValveWheelVisual.TransformPoint(Axis) - wheelCenter).normalized;
 
-            var planeNormal = axis;
-            var projectionPrevious = Vector3.ProjectOnPlane(previousDirection, planeNormal);
-            var projectionHand = Vector3.ProjectOnPlane(handDirection, planeNormal);
+            var projectionPrevious = Vector3.ProjectOnPlane(previousDirection, axis);
+            var projectionHand = Vector3.ProjectOnPlane(handDirection, axis);
 
             var angle = Vector3.SignedAngle(projectionPrevious, projectionHand, axis);
             var newWheelAngle = CurrentWheelAngle + angle;
@@ -95,8 +94,7 @@ namespace SupportLibrary
 
         public void OnGrabStart(GrabInteractionContext context)
         {
-            var interactingObject = context.InteractHand.transform;
-            _hand = interactingObject;
+            _hand = context.InteractHand.transform;
             _previousPosition = _hand.position;
         }
 
