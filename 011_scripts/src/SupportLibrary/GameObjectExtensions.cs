@@ -13,9 +13,7 @@ namespace SupportLibrary
         public static string GetVarwinLocalizedName(this GameObject gameObject)
         {
             var cultureCode = LanguageManager.Instance.CurrentlyLoadedCulture.languageCode;
-            var name = gameObject.GetComponentInParent<VarwinObjectDescriptor>().DisplayNames.Get(cultureCode.Contains("ru") ? SystemLanguage.Russian : SystemLanguage.English).value;
-
-            return name;
+            return gameObject.GetComponentInParent<VarwinObjectDescriptor>().DisplayNames.Get(cultureCode.Contains("ru") ? SystemLanguage.Russian : SystemLanguage.English).value;
         }
         
         public static IEnumerator SetChildGrabState(this Component gameObject, bool state)
