@@ -29,12 +29,12 @@ namespace Parts.Tests
     public class ObjectTypeTests : VarwinTest
     {
         // The host builds the object and calls the wrapper type's constructor.
-        private static void AssertWrapsPlacedObject<T>(string objectField = "VarwinObject_0") where T : Wrapper
+        private static void AssertWrapsPlacedObject<T>() where T : Wrapper
         {
             var built = Placed(typeof(T).Name);
             var wrapper = Spawner.Spawn<T>(built, 1);
             Assert.Same(built.GetComponent<VarwinObjectDescriptor>(), typeof(T).GetField("VarwinObjectDescriptor").GetValue(wrapper));
-            Assert.Same(built.GetComponent<VarwinObject>(), typeof(T).GetField(objectField).GetValue(wrapper));
+            Assert.Same(built.GetComponent<VarwinObject>(), typeof(T).GetField("VarwinObject_0").GetValue(wrapper));
         }
 
         [Fact]
@@ -47,7 +47,7 @@ namespace Parts.Tests
             AssertWrapsPlacedObject<PropBigClockWrapper>();
             AssertWrapsPlacedObject<Door02Wrapper>();
             AssertWrapsPlacedObject<PropSingleBedYellowWrapper>();
-            AssertWrapsPlacedObject<PropCouch06Wrapper>("VarwinObject_0");
+            AssertWrapsPlacedObject<PropCouch06Wrapper>();
             AssertWrapsPlacedObject<SMPropStatue01Wrapper>();
             AssertWrapsPlacedObject<PropFlowerPot01Wrapper>();
             AssertWrapsPlacedObject<PropPlant03Wrapper>();
